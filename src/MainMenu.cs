@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using App42;
+using static App42;
 using AssemblyCSharp;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -32,9 +32,9 @@ public class Slot_base : MonoBehaviour
         // Re-reads the slot from the manager by IndexSlotBase, so everything after this point
         // works on the manager's current Slot for this index.
         _slot = SlotManagerScript._scriptSlots[this.IndexSlotBase];
-        if (_slot.Status == Slot.StatusPosition.InSlot || _slot.Status == Slot.StatusPosition.MoveToSlotBase)
+        if (_slot.Status == Slot.StatusPosition.InSlotBase || _slot.Status == Slot.StatusPosition.MoveToSlotBase)
         {
-            if (_slot.ItemInSlot.Type == ItemType.Part || _slot.ItemInSlot.Type == ItemType.Craft || _slot.ItemInSlot.Type == ItemType.Recipe)//если предмет в слоте - часть
+            if (_slot.ItemInSlot.Type == ItemType.Simple || _slot.ItemInSlot.Type == ItemType.Craft || _slot.ItemInSlot.Type == ItemType.Recipe)//если предмет в слоте - часть
             {
                 // A null result means no free part slot, and then the tap does nothing.
                 GameObject MySlotFreeInBase = SlotManagerScript.GetNullPart(SlotInBase);
