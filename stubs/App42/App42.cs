@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace com.shephertz.app42.paas.sdk.csharp
@@ -67,7 +68,8 @@ namespace com.shephertz.app42.paas.sdk.csharp
 
         public static void Save<T>(string file, List<T> items)
         {
-            File.WriteAllText(file, JsonSerializer.Serialize(items));
+            var options = new JsonSerializerOptions { WriteIndented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+            File.WriteAllText(file, JsonSerializer.Serialize(items, options));
         }
 
         public static string Now()

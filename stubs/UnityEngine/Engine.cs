@@ -22,6 +22,7 @@ namespace UnityEngine
         private static readonly List<Invocation> Invocations = new List<Invocation>();
         private static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
         private static long _order;
+        private static bool _loading;
 
         /// <summary>Exceptions thrown by scripts since the scene was loaded.</summary>
         public static int Errors { get; private set; }
@@ -42,6 +43,22 @@ namespace UnityEngine
             Input.Reset();
         }
 
+        /// <summary>Loads a scene: clears the last one, lets build make the objects and set their fields, then runs Awake as Unity does on load.</summary>
+        public static void LoadScene(Action build)
+        {
+            Reset();
+            _loading = true;
+            try
+            {
+                build();
+            }
+            finally
+            {
+                _loading = false;
+            }
+            AwakePending();
+        }
+
         /// <summary>Every object of the scene, in the order they were made.</summary>
         public static IList<GameObject> SceneObjects
         {
@@ -51,14 +68,14 @@ namespace UnityEngine
         internal static void Register(MonoBehaviour behaviour)
         {
             Behaviours.Add(behaviour);
-            if (behaviour.gameObject.activeInHierarchy) Awake(behaviour);
+            if (!_loading && behaviour.gameObject.activeInHierarchy) Awake(behaviour);
         }
 
         internal static void AwakePending()
         {
             foreach (MonoBehaviour behaviour in Behaviours.ToArray())
             {
-                if (!behaviour.IsAwake && !behaviour.IsDestroyed && behaviour.gameObject.activeInHierarchy) Awake(behaviour);
+                if (!_loading && !behaviour.IsAwake && !behaviour.IsDestroyed && behaviour.gameObject.activeInHierarchy) Awake(behaviour);
             }
         }
 

@@ -119,6 +119,16 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            var found = new List<T>();
+            foreach (Component component in Components)
+            {
+                if (component is T match) found.Add(match);
+            }
+            return found.ToArray();
+        }
+
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Scene)
