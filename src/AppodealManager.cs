@@ -394,6 +394,7 @@ public class AppodealManager : MonoBehaviour, IInterstitialAdListener, IRewarded
             SlotManagerScript.RandomItemBonusCurrentCount = SlotManagerScript.RandomItemBonusDragDropForAdd.ItemInSlotCount;
         }
         // Networth is recalculated and user data sent for every reward kind.
+        SlotManagerScript.UpdateItemsInUserData();
         SlotManagerScript.UserDataManagerScript.RecalculateNetworth();
         SlotManagerScript.App42Script.SendUpdateUserData();
         SlotManagerScript.MainMenuScript.MessageShowBonusItemButtonX2Obj.SetActive(false);

@@ -2839,6 +2839,7 @@ public partial class MainMenu : MonoBehaviour
         if (_messageIsDayBonus)
         {
             SlotManagerScript.App42Script.SendUpdateRecordAboutDayBonusItem();
+            SlotManagerScript.UpdateItemsInUserData();
             SlotManagerScript.UserDataManagerScript.RecalculateNetworth();
             SlotManagerScript.App42Script.SendUpdateUserData();
         }
