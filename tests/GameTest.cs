@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
@@ -69,11 +71,62 @@ public abstract class GameTest : IDisposable
         get { return Script<MainMenu>(); }
     }
 
+    private static readonly string[] UserKeys =
+    {
+        "ScoreTotal", "BestScore", "Money", "Created", "MaxInARow", "GamesSurvival", "GamesTraining", "TimeSurvival",
+        "TimeTraining", "AdsVideoShowed", "AdsImageShowed", "AdsImageClicked", "AdsVideoFinished",
+        "InvSlotId1", "InvSlotId2", "InvSlotId3", "InvSlotId4", "InvSlotId5", "InvSlotId6",
+        "InvSlotCount1", "InvSlotCount2", "InvSlotCount3", "InvSlotCount4", "InvSlotCount5", "InvSlotCount6",
+        "StashSlotId1", "StashSlotId2", "StashSlotId3", "StashSlotId4", "StashSlotId5", "StashSlotId6",
+        "StashSlotCount1", "StashSlotCount2", "StashSlotCount3", "StashSlotCount4", "StashSlotCount5", "StashSlotCount6",
+        "Skill0", "Skill1", "Skill2", "Skill3", "Skill4", "RandomBonusItem", "Networth", "GetCheeses", "Cheeses"
+    };
+
+    /// <summary>
+    /// Puts a player's document into the server's store before the start, as the game writes it;
+    /// with "this" as the device, it is the document of this device.
+    /// </summary>
+    protected void StoreUser(string deviceId, string name, params (string key, object value)[] values)
+    {
+        if (deviceId == "this")
+        {
+            deviceId = "device-under-test";
+            Directory.CreateDirectory(Path.Combine(_root, "device"));
+            File.WriteAllText(Path.Combine(_root, "device", "device_id.txt"), deviceId);
+        }
+        var fields = new List<string> { "\"DeviceId\":\"" + deviceId + "\"", "\"PlayerName\":\"" + name + "\"",
+            "\"AdsVideo\":" + Value(values, "AdsVideo", "False"), "\"AdsImage\":" + Value(values, "AdsImage", "False") };
+        fields.AddRange(UserKeys.Select(k => "\"" + k + "\":" + Value(values, k, "0")));
+        StoreDocument("UserData", "{" + string.Join(",", fields) + "}", DateTime.UtcNow);
+    }
+
+    private static string Value((string key, object value)[] values, string key, string otherwise)
+    {
+        foreach (var v in values) if (v.key == key) return v.value.ToString();
+        return otherwise;
+    }
+
+    /// <summary>Adds a document to a collection of the server's store, updated at the given time.</summary>
+    protected void StoreDocument(string collection, string json, DateTime updatedAt)
+    {
+        string dir = Path.Combine(ServerDir, "storage", "GAME_DB");
+        Directory.CreateDirectory(dir);
+        string file = Path.Combine(dir, collection + ".json");
+        var docs = File.Exists(file) ? JsonSerializer.Deserialize<List<Dictionary<string, string>>>(File.ReadAllText(file)) : new List<Dictionary<string, string>>();
+        string time = updatedAt.ToString("yyyy-MM-ddTHH:mm:ss.fff") + "Z";
+        docs.Add(new Dictionary<string, string> { { "DocId", Guid.NewGuid().ToString("N") }, { "CreatedAt", time }, { "UpdatedAt", time }, { "Json", json } });
+        File.WriteAllText(file, JsonSerializer.Serialize(docs));
+    }
+
     /// <summary>The stored documents of a collection, as the App42 server keeps them.</summary>
     protected string Stored(string collection)
     {
         string file = Path.Combine(ServerDir, "storage", "GAME_DB", collection + ".json");
-        return File.Exists(file) ? File.ReadAllText(file) : string.Empty;
+        if (!File.Exists(file)) return string.Empty;
+        using (JsonDocument docs = JsonDocument.Parse(File.ReadAllText(file)))
+        {
+            return string.Join("\n", docs.RootElement.EnumerateArray().Select(d => d.GetProperty("Json").GetString()));
+        }
     }
 
     /// <summary>Taps the dealt slots that make the recipe, or wrong ones, and lets them fly.</summary>

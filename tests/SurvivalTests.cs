@@ -1,0 +1,141 @@
+using System.Linq;
+using Xunit;
+
+public class SurvivalTests : GameTest
+{
+    private void StartSurvival()
+    {
+        Start();
+        Run("click MainMenu.NewBtnNewGame", "click MainMenu.NewBtnSurvival");
+        GameInput.Wait(2.5f);
+    }
+
+    [Fact]
+    public void SurvivalGameFromStartToTheSavedResult()
+    {
+        StartSurvival();
+        Assert.True(Slots.IsStarted);
+        Assert.NotNull(Slots.MainItem);
+        Assert.Equal(Slots.MainItem.Id, Slots.CraftRecipeMainItem.ItemResult.Id);
+        Assert.All(Slots._scriptSlots, s => Assert.NotNull(s.ItemInSlot));
+
+        Item first = Slots.MainItem;
+        Craft(true);
+        Assert.Equal(1, Player.Created);
+        Assert.True(Player.CurrentScore > 0);
+        Assert.NotNull(Text("FlyAddScoreText"));
+        int score = Player.CurrentScore;
+        int money = Player.CurrentMoney;
+
+        GameInput.Wait(1500f);
+        Assert.True(Player.IsGameResultPanelShow);
+        Assert.Equal(score.ToString(), Text("PanelGameResultCurrentScoreText"));
+
+        Run("click MainMenu.PressOnGameResultOk");
+        Assert.False(Slots.IsStarted);
+        Assert.Equal(score, User.ScoreTotal);
+        Assert.Contains("\"Score\":" + score, Stored("GameResultSurvival"));
+
+        Start();
+        Assert.Equal(score, User.ScoreTotal);
+        Assert.Equal(1, User.GamesSurvival);
+        Assert.Equal(1, User.Created);
+    }
+
+    [Fact]
+    public void WrongPartsBreakTheStreakAndDrainTheScore()
+    {
+        StartSurvival();
+        Craft(true);
+        int score = Player.CurrentScore;
+        Craft(false);
+        Assert.Equal(-1, Player.Streak);
+        Assert.True(Player.IsDoRemoveScore);
+        GameInput.Wait(3f);
+        Assert.True(Player.CurrentScore < score);
+    }
+}
+
+public class SurvivalRulesTests : GameTest
+{
+    private void SetParts(int recipeId, params int[] ids)
+    {
+        Slots.CraftRecipeMainItem = Slots.CraftRecipes.First(r => r.ItemId == recipeId && !r.IsDeepRecipe);
+        for (int i = 0; i < ids.Length; i++) Slots.Parts[i].GetComponent<PartSlot_base>().ItemIdInPart = ids[i];
+    }
+
+    [Fact]
+    public void RecipeCheckCountsRepeatedPartsAndLetsThePtRecipeTakeEitherStick()
+    {
+        Start();
+        SetParts(72, 18, 16, 18);
+        Assert.True(Slots.CheckCraftPartsCorrectIsGood());
+        SetParts(72, 16, 18, 16);
+        Assert.False(Slots.CheckCraftPartsCorrectIsGood());
+        SetParts(74, 16, 17, 4);
+        Assert.True(Slots.CheckCraftPartsCorrectIsGood());
+        SetParts(74, 6, 16, 17);
+        Assert.True(Slots.CheckCraftPartsCorrectIsGood());
+        SetParts(74, 16, 17, 3);
+        Assert.False(Slots.CheckCraftPartsCorrectIsGood());
+    }
+
+    [Fact]
+    public void AnItemOnCooldownIsDeniedAndReadyAgainAfterIt()
+    {
+        StoreUser("this", "Tester", ("InvSlotId1", 25), ("InvSlotCount1", 4));
+        Start();
+        Run("click MainMenu.NewBtnSurvival");
+        GameInput.Wait(2.5f);
+        int count = Slots.GetIdOrCountItemInvFromGame(false, 0);
+        Run("tap InvSlots[0]");
+        Assert.Equal(count - 1, Slots.GetIdOrCountItemInvFromGame(false, 0));
+        Assert.False(Slots.GetCooldownById(25));
+        Assert.True(Script<SlotInv_cooldown>().IsInvokedAnimation);
+
+        Run("tap InvSlots[0]");
+        Assert.Equal(count - 1, Slots.GetIdOrCountItemInvFromGame(false, 0));
+
+        GameInput.Wait(36f);
+        Assert.True(Slots.GetCooldownById(25));
+        Run("tap InvSlots[0]");
+        Assert.Equal(count - 2, Slots.GetIdOrCountItemInvFromGame(false, 0));
+    }
+
+    [Fact]
+    public void ScoreIsDoubledByDoubleDamageAndNotGivenInTraining()
+    {
+        Start();
+        Player.BonusFactor = 1f;
+        Player.DifficultyLevel = 2f;
+        Player.Streak = 0;
+        Player.DoAddToScore();
+        Assert.Equal(605, Player.CurrentScore);
+
+        Player.AddPlayerEffect(151);
+        Player.DoAddToScore();
+        Assert.Equal(605 * 3, Player.CurrentScore);
+
+        Player.IsTraining = true;
+        Player.DoAddToScore();
+        Assert.Equal(605 * 3, Player.CurrentScore);
+    }
+
+    [Fact]
+    public void AegisRevivesOnceThenTheGameEnds()
+    {
+        Start();
+        Run("click MainMenu.NewBtnSurvival");
+        GameInput.Wait(2.5f);
+        Script<SlotInv_base>().AddItemToInv(137);
+        Player.CurrentScore = 100;
+        Player.HP = 0;
+        GameInput.Wait(5f);
+        Assert.True(Player.HP > 0);
+        Assert.False(Player.IsGamePaused);
+
+        Player.HP = 0;
+        GameInput.Wait(6f);
+        Assert.True(Player.IsGameResultPanelShow);
+    }
+}
