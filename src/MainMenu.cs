@@ -2850,6 +2850,7 @@ public partial class MainMenu : MonoBehaviour
         // A queued message is dropped so that hiding the current one does not bring it back over
         // the bonus window.
         _isWaitTurnTemp = false;
+        _isShowMessageFromTemp = false;
 
         InvokeMessageHide();
 
@@ -3045,6 +3046,7 @@ public partial class MainMenu : MonoBehaviour
 
         // A tap closes the message and drops anything queued.
         _isWaitTurnTemp = false;
+        _isShowMessageFromTemp = false;
         _isMessageShowed = false;
         MessageShowAnimator.SetBool("isShow", false);
         MessageShowCanvasGroup.blocksRaycasts = false;

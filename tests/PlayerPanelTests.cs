@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayerPanelTests : GameTest
+{
+    private void StartWith(params (string key, object value)[] values)
+    {
+        StoreUser("this", "Tester", values);
+        StoreDocument("DayBonus", "{\"DeviceId\":\"device-under-test\",\"CountDayBonus\":1}", DateTime.UtcNow);
+        Start();
+        Run("click MainMenu.PressOnUserPanel", "click MainMenu.PressOnPanelBuyButtonOpen");
+    }
+
+    private static string Contents(ItemDragDrop[] slots)
+    {
+        return string.Join(" ", slots.Select(s => s.ItemInSlotId + "x" + s.ItemInSlotCount));
+    }
+
+    [Fact]
+    public void BuyingStacksOntoTheItemOrTakesTheFirstFreeStashSlotAndIsSavedOnClose()
+    {
+        StartWith(("Money", 1000), ("StashSlotId1", 26), ("StashSlotCount1", 8), ("StashSlotId2", 143));
+        Run("click MainMenu.PressOnBuyItemInShop 2", "click MainMenu.PressOnBuyItemInShop 0");
+        Assert.Equal(1000 - 125 - 50, User.Money);
+        Assert.Equal("26x12 143x0 24x1 0x0 0x0 0x0", Contents(Slots.SlotsStashScripts));
+
+        Run("click MainMenu.PressOnUserPanelOk");
+        Assert.False(Menu.IsOpenedUserPanel);
+        Assert.Contains("\"StashSlotId3\":24,", Stored("UserData"));
+        Assert.Contains("\"Money\":825,", Stored("UserData"));
+    }
+
+    [Fact]
+    public void BuyingIsRefusedForTooLittleMoneyAnOwnedItemAndNoFreePlace()
+    {
+        StartWith(("Money", 2100), ("StashSlotId1", 80));
+        Run("click MainMenu.PressOnBuyItemInShop 8");
+        Assert.Equal("Not enough money", Text("MessageShowText"));
+        Run("click MainMenu.PressOnMessageBlockImageButton", "click MainMenu.PressOnBuyItemInShop 9");
+        Assert.Equal("The item already in inventory", Text("MessageShowText"));
+        Assert.Equal(2100, User.Money);
+
+        for (int i = 0; i < 6; i++)
+        {
+            Slots.SlotsStashScripts[i].ItemInSlotId = 69;
+            Slots.SlotsInvScripts[i].ItemInSlotId = 69;
+        }
+        Run("click MainMenu.PressOnMessageBlockImageButton", "click MainMenu.PressOnBuyItemInShop 0");
+        Assert.Equal("There is no place in inventory", Text("MessageShowText"));
+        Assert.Equal(2100, User.Money);
+    }
+
+    [Fact]
+    public void ButtonStatesAndTheCompositePriceLessAnOwnedPart()
+    {
+        StartWith(("Money", 400), ("InvSlotId1", 11));
+        BuyButton[] buttons = Menu.BuyButtonScripts;
+        Assert.True(buttons[11].IsExist);
+        Assert.True(buttons[10].IsBlockedByMoney);
+        Assert.Equal(new Color(0.8f, 0.2f, 0.2f), buttons[10].CostText.color);
+        Assert.False(buttons[0].IsBlocked);
+        Assert.Equal("285", buttons[12].CostText.text);
+        Assert.False(buttons[12].IsBlocked);
+
+        Run("click MainMenu.PressOnBuyItemInShop 12");
+        Assert.Equal(400 - 285, User.Money);
+        Assert.Equal(150, Slots.SlotsInvScripts[0].ItemInSlotId);
+        Assert.True(buttons[12].IsExist);
+    }
+
+    [Fact]
+    public void DraggingAStackOpensTheCountPanelThatMovesOrPutsBackTheItems()
+    {
+        StartWith(("StashSlotId1", 26), ("StashSlotCount1", 12));
+        Run("drag SlotsStashScripts[0] SlotsInvScripts[2]");
+        Assert.True(Slots.IsStartSelectCountInPanel);
+        Run("slide PanelSelectCountItemDragSlider 5", "click MainMenu.PressOnOkPanelSelectCountItemDrag");
+        Assert.False(Slots.IsStartSelectCountInPanel);
+        Assert.Equal("26x7", Contents(Slots.SlotsStashScripts).Split(' ')[0]);
+        Assert.Equal("26x5", Contents(Slots.SlotsInvScripts).Split(' ')[2]);
+
+        Run("drag SlotsStashScripts[0] SlotsInvScripts[2]", "slide PanelSelectCountItemDragSlider 2", "click MainMenu.PressOnNoPanelSelectCountItemDrag");
+        Assert.Equal("26x7", Contents(Slots.SlotsStashScripts).Split(' ')[0]);
+        Assert.Equal("26x5", Contents(Slots.SlotsInvScripts).Split(' ')[2]);
+    }
+
+    [Fact]
+    public void SellingPaysTheDividedPriceForTheChosenCountOrTheWholeItem()
+    {
+        StartWith(("Money", 0), ("StashSlotId1", 26), ("StashSlotCount1", 8), ("StashSlotId2", 143));
+        Run("drag SlotsStashScripts[0] UserPanelObjBtnSellGlow", "slide PanelSelectCountItemDragSlider 3", "click MainMenu.PressOnOkPanelSelectCountItemDrag");
+        Assert.Equal(3 * (125 / 8), User.Money);
+        Assert.Equal(5, Slots.SlotsStashScripts[0].ItemInSlotCount);
+
+        Run("drag SlotsStashScripts[1] UserPanelObjBtnSellGlow");
+        Assert.Equal(3 * (125 / 8) + 660 / 2, User.Money);
+        Assert.Equal(0, Slots.SlotsStashScripts[1].ItemInSlotId);
+    }
+}
