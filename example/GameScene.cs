@@ -48,6 +48,12 @@ public static class GameScene
         ("SURVIVAL", "ВЫЖИВАНИЕ"), ("TRAINING", "ТРЕНИРОВКА"), ("SETTINGS", "НАСТРОЙКИ"), ("RESUME", "ПРОДОЛЖИТЬ"), ("EXIT", "ВЫХОД")
     };
 
+    /// <summary>
+    /// The buttons that the scene binds to a method and that the code switches on and off; a click
+    /// on one that is off or hidden does nothing, as in Unity.
+    /// </summary>
+    public static readonly Dictionary<string, Button> Buttons = new Dictionary<string, Button>();
+
     private static readonly Dictionary<Type, Component> Singletons = new Dictionary<Type, Component>();
 
     /// <summary>Loads the scene: the objects, the values, then Awake as Unity does on load.</summary>
@@ -61,6 +67,7 @@ public static class GameScene
         // A new play session starts with fresh statics, as Unity's domain reload gives.
         typeof(SlotManager).GetField("OnRecreateNewSlotsEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Singletons.Clear();
+        Buttons.Clear();
 
         var managers = new GameObject("ManagerScripts");
         managers.AddComponent<AudioSource>();
@@ -88,6 +95,11 @@ public static class GameScene
         BuildInventory(slotManager, mainMenu);
         BuildMenu(mainMenu);
         BuildPlayerEffects(playerManager);
+        mainMenu.MessageShowBlockImageObj = new GameObject("MessageShowBlockImageObj");
+        mainMenu.MessageShowBlockImageButton = mainMenu.MessageShowBlockImageObj.AddComponent<Button>();
+        mainMenu.MessageBonusBlockImageObj = new GameObject("MessageBonusBlockImageObj");
+        mainMenu.MessageBonusBlockImageButton = mainMenu.MessageBonusBlockImageObj.AddComponent<Button>();
+        mainMenu.BtnUserPanel = new GameObject("BtnUserPanel").AddComponent<Button>();
 
         foreach (Component manager in new Component[] { slotManager, playerManager, userDataManager, itemData, soundsPlay, audioLevels, mainMenu })
         {
@@ -116,6 +128,21 @@ public static class GameScene
         mainMenu.ParticleSystemsForPause = particles;
         soundsPlay.SoundsSource = FieldsOf<AudioSource>(soundsPlay).Where(s => s != soundsPlay.musicSource).ToArray();
         playerManager.AnimatorsForSpeed = slotManager.Slots.Select(s => s.GetComponent<Animator>()).ToArray();
+        foreach (GameObject hidden in new[] { mainMenu.NewBtnResumeObj, mainMenu.MessageShowBonusItemButtonX2Obj, mainMenu.MessageShowBlockImageObj, mainMenu.MessageBonusBlockImageObj })
+        {
+            hidden.SetActive(false);
+        }
+
+        Buttons["MainMenu.PressOnUserPanel"] = mainMenu.BtnUserPanel;
+        Buttons["MainMenu.PressOnMessageBlockImageButton"] = mainMenu.MessageShowBlockImageButton;
+        Buttons["MainMenu.PressOnMessageBlockImageButtonBonus"] = mainMenu.MessageBonusBlockImageButton;
+        Buttons["MainMenu.PressOnMessageX2"] = mainMenu.MessageShowBonusItemButtonX2Obj.AddComponent<Button>();
+        Buttons["MainMenu.PressSkill4InGame"] = mainMenu.BtnSkill4Obj.AddComponent<Button>();
+        Buttons["MainMenu.PressCheeseInGame"] = mainMenu.BtnCheeseObj.AddComponent<Button>();
+        Buttons["MainMenu.PressOnResume"] = mainMenu.NewBtnResumeObj.AddComponent<Button>();
+        Buttons["MainMenu.PressOnUserDataLoadTryAgain"] = mainMenu.UserDataConnectionBtnTryAgainObj.AddComponent<Button>();
+        Buttons["MainMenu.PressOnInputFieldName"] = mainMenu.BtnNameEdit.AddComponent<Button>();
+        Buttons["UserDataManager.NewButtonLvlUp"] = mainMenu.UserPanelObjBtnLearnSkill.AddComponent<Button>();
     }
 
     private static void BuildSlots(SlotManager slotManager)

@@ -107,6 +107,11 @@ public static class GameInput
             output.WriteLine("no button " + target);
             return;
         }
+        if (GameScene.Buttons.TryGetValue(target, out Button button) && !(button.enabled && button.gameObject.activeInHierarchy))
+        {
+            output.WriteLine("the button " + target + " is off");
+            return;
+        }
         object[] values = count == 0 ? new object[0] : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
         Engine.Run(() => method.Invoke(component, values));
     }

@@ -129,24 +129,29 @@ public abstract class GameTest : IDisposable
         }
     }
 
-    /// <summary>Taps the dealt slots that make the recipe, or wrong ones, and lets them fly.</summary>
+    /// <summary>Taps the dealt slots that make the recipe, or with one wrong part, and lets them fly.</summary>
     protected void Craft(bool right)
     {
         CraftRecipe recipe = Slots.CraftRecipeMainItem;
         var needed = recipe.ItemParts.Select(x => x.Id).ToList();
-        int tapped = 0;
-        for (int i = 0; i < 9 && tapped < recipe.GetPartCount; i++)
+        var taps = new List<int>();
+        for (int i = 0; i < 9; i++)
         {
             Item item = Slots.SlotItem[i];
             bool isPart = needed.Contains(item.Id) || (recipe.IsPt && (item.Id == 4 || item.Id == 6));
             bool canGoToPart = item.Type == ItemType.Simple || item.Type == ItemType.Craft || item.Type == ItemType.Recipe;
-            if (isPart == right && canGoToPart)
+            if (!right && !isPart && canGoToPart)
+            {
+                taps.Insert(0, i);
+                right = true;
+            }
+            else if (isPart)
             {
                 needed.Remove(item.Id);
-                Run("tap SlotBases[" + i + "]");
-                tapped++;
+                taps.Add(i);
             }
         }
+        foreach (int i in taps.Take(recipe.GetPartCount)) Run("tap SlotBases[" + i + "]");
         GameInput.Wait(2f);
     }
 

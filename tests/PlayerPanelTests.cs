@@ -38,7 +38,8 @@ public class PlayerPanelTests : GameTest
         StartWith(("Money", 2100), ("StashSlotId1", 80));
         Run("click MainMenu.PressOnBuyItemInShop 8");
         Assert.Equal("Not enough money", Text("MessageShowText"));
-        Run("click MainMenu.PressOnMessageBlockImageButton", "click MainMenu.PressOnBuyItemInShop 9");
+        GameInput.Wait(3f);
+        Run("click MainMenu.PressOnBuyItemInShop 9");
         Assert.Equal("The item already in inventory", Text("MessageShowText"));
         Assert.Equal(2100, User.Money);
 
@@ -47,7 +48,8 @@ public class PlayerPanelTests : GameTest
             Slots.SlotsStashScripts[i].ItemInSlotId = 69;
             Slots.SlotsInvScripts[i].ItemInSlotId = 69;
         }
-        Run("click MainMenu.PressOnMessageBlockImageButton", "click MainMenu.PressOnBuyItemInShop 0");
+        GameInput.Wait(3f);
+        Run("click MainMenu.PressOnBuyItemInShop 0");
         Assert.Equal("There is no place in inventory", Text("MessageShowText"));
         Assert.Equal(2100, User.Money);
     }
