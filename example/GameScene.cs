@@ -118,6 +118,8 @@ public static class GameScene
         slotManager.__ = new List<int>();
         mainMenu.SliderMusicValue.maxValue = 10;
         mainMenu.SliderSoundValue.maxValue = 10;
+        mainMenu.SliderMusicValue.value = 10;
+        mainMenu.SliderSoundValue.value = 10;
         mainMenu.NewBtnNewGameText.text = "NEW GAME";
         foreach (Toggle toggle in new[] { mainMenu.ToggleLanguageBool, mainMenu.ToggleParticlesBool, mainMenu.ToggleAdsImageBool, mainMenu.ToggleAdsVideoBool })
         {

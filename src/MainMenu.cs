@@ -3523,6 +3523,7 @@ public partial class MainMenu : MonoBehaviour
 
     public void PressOnBtnShare()
     {
+        SlotManagerScript.ShareScript.PostScreenshot(Share.TITLE, Share.MESSAGE);
     }
 
     #endregion

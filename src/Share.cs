@@ -3,8 +3,8 @@ using System;
 
 public class Share : MonoBehaviour
 {
-    const string TITLE = "Title";
-    const string MESSAGE = "Message";
+    public const string TITLE = "Title";
+    public const string MESSAGE = "Message";
     /// <summary>
     /// Must run after the frame is rendered, otherwise ReadPixels reads an incomplete back buffer.
     /// </summary>

@@ -148,7 +148,6 @@ namespace UnityEngine.Audio
     public class AudioMixer : Object
     {
         private readonly Dictionary<string, float> _values = new Dictionary<string, float>();
-        internal AudioMixerSnapshot Snapshot;
 
         public bool SetFloat(string name, float value)
         {
@@ -157,13 +156,11 @@ namespace UnityEngine.Audio
         }
     }
 
+    /// <summary>No sound is mixed: moving to a snapshot changes nothing that can be heard.</summary>
     public class AudioMixerSnapshot : Object
     {
-        internal AudioMixer Mixer;
-
         public void TransitionTo(float timeToReach)
         {
-            if (Mixer != null) Mixer.Snapshot = this;
         }
     }
 }
