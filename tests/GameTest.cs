@@ -27,6 +27,14 @@ public abstract class GameTest : IDisposable
         get { return Path.Combine(_root, "app42"); }
     }
 
+    /// <summary>Points APP42_DIR into a file, a folder that can't be made: the game is offline.</summary>
+    protected void UseUnusableServerFolder()
+    {
+        Directory.CreateDirectory(_root);
+        File.WriteAllText(Path.Combine(_root, "file"), string.Empty);
+        Environment.SetEnvironmentVariable("APP42_DIR", Path.Combine(_root, "file", "app42"));
+    }
+
     /// <summary>Starts the game as the start command does: the scene, then its first second.</summary>
     protected void Start()
     {

@@ -127,10 +127,7 @@ public class OnlineTests : GameTest
     [Fact]
     public void OfflineGameKeepsOnlyTheScoreLocallyAndRefusesThePanelChatAndHighscores()
     {
-        string file = ServerDir + "-file";
-        Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllText(file, string.Empty);
-        Environment.SetEnvironmentVariable("APP42_DIR", Path.Combine(file, "app42"));
+        UseUnusableServerFolder();
         Start();
         Assert.Contains("is off", Run("click MainMenu.PressOnUserPanel"));
         Run("toggle ToggleChat on");
@@ -153,6 +150,5 @@ public class OnlineTests : GameTest
         GameInput.Wait(2.5f);
         Assert.Equal(score, User.ScoreTotal);
         Assert.Equal(User.GetDifficulty(), (int)Player.DifficultyLevel);
-        File.Delete(file);
     }
 }

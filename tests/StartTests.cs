@@ -26,10 +26,7 @@ public class StartTests : GameTest
     [Fact]
     public void UnusableServerFolderShowsTheConnectionErrorAndTryAgainTriesAgain()
     {
-        string file = ServerDir + "-file";
-        Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllText(file, string.Empty);
-        Environment.SetEnvironmentVariable("APP42_DIR", Path.Combine(file, "app42"));
+        UseUnusableServerFolder();
         Start();
         Assert.Equal("Server connection error!", Text("UserDataConnectionStatusText"));
         Assert.False(User.IsOnline);
@@ -37,6 +34,5 @@ public class StartTests : GameTest
         Environment.SetEnvironmentVariable("APP42_DIR", ServerDir);
         Run("click MainMenu.PressOnUserDataLoadTryAgain");
         Assert.True(User.IsOnline);
-        File.Delete(file);
     }
 }

@@ -49,64 +49,37 @@ namespace SimpleJSON
             SkipSpace(s, ref at);
             if (at >= s.Length) throw new FormatException("JSON: unexpected end");
             char c = s[at];
-            if (c == '{') return ParseObject(s, ref at);
-            if (c == '[') return ParseArray(s, ref at);
+            if (c == '{') return ParseMembers(s, ref at, '}');
+            if (c == '[') return ParseMembers(s, ref at, ']');
             if (c == '"') return new JObject(null, ParseString(s, ref at));
             int start = at;
             while (at < s.Length && s[at] != ',' && s[at] != '}' && s[at] != ']' && !char.IsWhiteSpace(s[at])) at++;
             return new JObject(null, s.Substring(start, at - start));
         }
 
-        private static JObject ParseObject(string s, ref int at)
+        /// <summary>An object's members by key, or an array's items by their index.</summary>
+        private static JObject ParseMembers(string s, ref int at, char close)
         {
             var members = new Dictionary<string, JObject>();
             at++;
             SkipSpace(s, ref at);
-            if (at < s.Length && s[at] == '}')
+            while (at < s.Length && s[at] != close)
             {
-                at++;
-                return new JObject(members, null);
-            }
-            while (true)
-            {
-                SkipSpace(s, ref at);
-                string key = ParseString(s, ref at);
-                SkipSpace(s, ref at);
-                Expect(s, ref at, ':');
+                string key = members.Count.ToString(CultureInfo.InvariantCulture);
+                if (close == '}')
+                {
+                    SkipSpace(s, ref at);
+                    key = ParseString(s, ref at);
+                    SkipSpace(s, ref at);
+                    Expect(s, ref at, ':');
+                }
                 members[key] = ParseValue(s, ref at);
                 SkipSpace(s, ref at);
-                if (at < s.Length && s[at] == ',')
-                {
-                    at++;
-                    continue;
-                }
-                Expect(s, ref at, '}');
-                return new JObject(members, null);
+                if (at < s.Length && s[at] == ',') at++;
+                else break;
             }
-        }
-
-        private static JObject ParseArray(string s, ref int at)
-        {
-            var items = new Dictionary<string, JObject>();
-            at++;
-            SkipSpace(s, ref at);
-            if (at < s.Length && s[at] == ']')
-            {
-                at++;
-                return new JObject(items, null);
-            }
-            while (true)
-            {
-                items[items.Count.ToString(CultureInfo.InvariantCulture)] = ParseValue(s, ref at);
-                SkipSpace(s, ref at);
-                if (at < s.Length && s[at] == ',')
-                {
-                    at++;
-                    continue;
-                }
-                Expect(s, ref at, ']');
-                return new JObject(items, null);
-            }
+            Expect(s, ref at, close);
+            return new JObject(members, null);
         }
 
         private static void Expect(string s, ref int at, char c)
