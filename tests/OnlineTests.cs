@@ -33,6 +33,13 @@ public class OnlineTests : GameTest
         Run("click MainMenu.PressOnBtnTop 2");
         Assert.Equal("<color=#008AFFFF>Me</color>", Lines("HighscoreNames")[0]);
         Assert.Equal(50, Lines("HighscoreNames").Length);
+
+        StoreUser("late", "Late", ("ScoreTotal", 99999));
+        Run("click MainMenu.PressOnBtnTop 1");
+        Assert.Equal("_noname_", Lines("HighscoreNames")[0]);
+        GameInput.Wait(301f);
+        Run("click MainMenu.PressOnBtnTop 1");
+        Assert.Equal("Late", Lines("HighscoreNames")[0]);
     }
 
     [Fact]
