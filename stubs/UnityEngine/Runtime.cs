@@ -188,13 +188,21 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
+        private static string _folder;
+        private static string _id;
+
+        /// <summary>Made once for the device folder and kept in it.</summary>
         public static string deviceUniqueIdentifier
         {
             get
             {
-                string file = Path.Combine(DeviceFolder.Path, "device_id.txt");
+                string folder = DeviceFolder.Path;
+                if (folder == _folder) return _id;
+                string file = Path.Combine(folder, "device_id.txt");
                 if (!File.Exists(file)) File.WriteAllText(file, Guid.NewGuid().ToString("N"));
-                return File.ReadAllText(file).Trim();
+                _id = File.ReadAllText(file).Trim();
+                _folder = folder;
+                return _id;
             }
         }
     }
