@@ -115,19 +115,20 @@ public class OnlineTests : GameTest
         Assert.Contains("daily bonus", Text("MessageBonusText"));
         Assert.Equal(3, User.DayBonusCount);
         int count = Slots.RandomItemBonusCurrentCount;
+        bool gold = Slots.RandomItemBonusCurrentId == -1;
         int money = User.Money;
         int items = Slots.SlotsInvScripts.Concat(Slots.SlotsStashScripts).Sum(s => s.ItemInSlotCount);
-        Assert.Equal(count, Slots.RandomItemBonusCurrentId == -1 ? money : items);
+        Assert.Equal(count, gold ? money : items);
 
         Run("click MainMenu.PressOnMessageX2");
         GameInput.Wait(3f);
-        int doubled = Slots.RandomItemBonusCurrentId == -1 ? User.Money : Slots.SlotsInvScripts.Concat(Slots.SlotsStashScripts).Sum(s => s.ItemInSlotCount);
+        int doubled = gold ? User.Money : Slots.SlotsInvScripts.Concat(Slots.SlotsStashScripts).Sum(s => s.ItemInSlotCount);
         Assert.Equal(2 * count, doubled);
         Assert.Contains("\"CountDayBonus\":3", Stored("DayBonus"));
 
         Start();
         Assert.Null(Text("MessageBonusText"));
-        int saved = Slots.RandomItemBonusCurrentId == -1 ? User.Money : Slots.SlotsInvScripts.Concat(Slots.SlotsStashScripts).Sum(s => s.ItemInSlotCount);
+        int saved = gold ? User.Money : Slots.SlotsInvScripts.Concat(Slots.SlotsStashScripts).Sum(s => s.ItemInSlotCount);
         Assert.Equal(2 * count, saved);
     }
 
