@@ -129,6 +129,10 @@ public static class GameScene
         mainMenu.PsParticles = particles;
         mainMenu.ParticleSystemsForPause = particles;
         soundsPlay.SoundsSource = FieldsOf<AudioSource>(soundsPlay).Where(s => s != soundsPlay.musicSource).ToArray();
+        // The scene's music source plays the menu track from the start.
+        AudioSource music = managers.GetComponent<AudioSource>();
+        music.clip = soundsPlay.musicMenu;
+        music.Play();
         playerManager.AnimatorsForSpeed = slotManager.Slots.Select(s => s.GetComponent<Animator>()).ToArray();
         foreach (GameObject hidden in new[] { mainMenu.NewBtnResumeObj, mainMenu.MessageShowBonusItemButtonX2Obj, mainMenu.MessageShowBlockImageObj, mainMenu.MessageBonusBlockImageObj })
         {

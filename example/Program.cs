@@ -127,11 +127,21 @@ public static class GameInput
         foreach (IEndDragHandler handler in from.GetComponents<IEndDragHandler>()) Engine.Run(() => handler.OnEndDrag(data));
     }
 
-    /// <summary>What a user would read: each active, enabled Text that has text, by object name.</summary>
+    /// <summary>
+    /// What a user would read and see: each active, enabled Text that has text, each InputField
+    /// that holds text, and the item each SpriteRenderer or Image shows, by object name.
+    /// </summary>
     public static void Screen(TextWriter output)
     {
+        SlotManager slotManager = Engine.SceneObjects.Select(go => go.GetComponent<SlotManager>()).First(s => s != null);
         foreach (GameObject go in Engine.SceneObjects.Where(go => go.activeInHierarchy))
         {
+            Image image = go.GetComponent<Image>();
+            Sprite sprite = go.GetComponent<SpriteRenderer>()?.sprite ?? (image != null && image.enabled ? image.sprite : null);
+            Item item = sprite == null ? null : slotManager.AllItems.Find(x => x.Sprite == sprite);
+            if (item != null) output.WriteLine(go.name + ": [" + item.Name + "]");
+            InputField field = go.GetComponent<InputField>();
+            if (field != null && !string.IsNullOrEmpty(field.text)) output.WriteLine(go.name + ": " + field.text);
             Text text = go.GetComponent<Text>();
             if (text == null || !text.enabled || string.IsNullOrEmpty(text.text)) continue;
             string plain = Regex.Replace(text.text, "<[^>]*>", string.Empty).Replace("\n\r", "\n").Replace("\r", "\n");
