@@ -258,9 +258,8 @@ public class ItemDragDrop : MonoBehaviour, IDragHandler, IBeginDragHandler, IEnd
 						{
 							// start count selling
 							SlotManagerScript.SlotItemCountScriptsFrom = this;
-							// The panel maximum is this slot's count plus whatever is already held
-							// in the drag slot.
-							SlotManagerScript.MainMenuScript.OpenPanelSelectCountItemDrag(ItemInSlotCount + SlotManagerScript.ItemCountInDragSlot);
+							// The panel maximum is this slot's own count.
+							SlotManagerScript.MainMenuScript.OpenPanelSelectCountItemDrag(ItemInSlotCount);
 						}
 						else
 						{
@@ -279,9 +278,17 @@ public class ItemDragDrop : MonoBehaviour, IDragHandler, IBeginDragHandler, IEnd
 							int cost = SlotManagerScript.ItemDataScript.GetCostItemsInShop(SlotManagerScript.DragingItemId);
 							cost = cost/countCost;
 							SlotManagerScript.UserDataManagerScript.Money = SlotManagerScript.UserDataManagerScript.Money + cost;
-							// The id is cleared before the count so the count setter sees id 0 and
-							// hides the number.
-							ItemInSlotId = 0;
+							// The cheese slot keeps id 29, as the panel sale does, and the owned
+							// Cheeses go down by the one sold. Any other id is cleared before the
+							// count so the count setter sees id 0 and hides the number.
+							if (IsCheesesSlot)
+							{
+								SlotManagerScript.UserDataManagerScript.Cheeses -= ItemInSlotCount;
+							}
+							else
+							{
+								ItemInSlotId = 0;
+							}
 							ItemInSlotCount = 0;
 							SlotItemType = SlotInv_base.InvItemType.None;
 							SlotManagerScript.IsStartSell = false;

@@ -1790,10 +1790,8 @@ public partial class MainMenu : MonoBehaviour
             {
                 PanelSelectCountItemDragCountText.text = SlotManagerScript.ItemCountInDragSlot.ToString();
 
-                // The value is set before maxValue; a value above the old maximum is clamped to
-                // it, which can lower the start count.
-                PanelSelectCountItemDragSlider.value = SlotManagerScript.ItemCountInDragSlot;
                 PanelSelectCountItemDragSlider.maxValue = maxCount;
+                PanelSelectCountItemDragSlider.value = SlotManagerScript.ItemCountInDragSlot;
                 SlotManagerScript.SlotItemCountScriptsTo.ItemInSlotCount = SlotManagerScript.ItemCountInDragSlot;
             }
             else // Иначе ставим 0 и нам придется начинать заполнять

@@ -100,4 +100,37 @@ public class PlayerPanelTests : GameTest
         Assert.Equal(3 * (125 / 8) + 660 / 2, User.Money);
         Assert.Equal(0, Slots.SlotsStashScripts[1].ItemInSlotId);
     }
+
+    [Fact]
+    public void SellingTheLastCheeseLowersTheCheesesThatAreSaved()
+    {
+        StartWith(("Money", 0), ("Cheeses", 1));
+        Run("drag SlotItemCheeses UserPanelObjBtnSellGlow", "click MainMenu.PressOnUserPanelOk");
+        Assert.Equal(500, User.Money);
+        Assert.Equal("29x0", Slots.SlotItemCheeses.ItemInSlotId + "x" + Slots.SlotItemCheeses.ItemInSlotCount);
+
+        Start();
+        Assert.Equal(0, User.Cheeses);
+        Assert.Equal(500, User.Money);
+    }
+
+    [Fact]
+    public void DroppingAStackOnTheSameItemStartsTheCountPanelAtTheHeldCount()
+    {
+        StartWith(("StashSlotId1", 26), ("StashSlotCount1", 10), ("InvSlotId1", 26), ("InvSlotCount1", 3));
+        Run("drag SlotsStashScripts[0] SlotsInvScripts[0]", "click MainMenu.PressOnOkPanelSelectCountItemDrag", "click MainMenu.PressOnUserPanelOk");
+        Start();
+        Assert.Equal(13, Slots.SlotsStashScripts[0].ItemInSlotCount + Slots.SlotsInvScripts[0].ItemInSlotCount);
+    }
+
+    [Fact]
+    public void SellingAStackAfterAPurchaseOffersOnlyTheSlotsOwnCount()
+    {
+        StartWith(("Money", 1000), ("StashSlotId1", 26), ("StashSlotCount1", 10), ("StashSlotId2", 24), ("StashSlotCount2", 5));
+        Run("click MainMenu.PressOnBuyItemInShop 2", "drag SlotsStashScripts[1] UserPanelObjBtnSellGlow");
+        Assert.Equal(5, Menu.PanelSelectCountItemDragSlider.maxValue);
+        Run("click MainMenu.PressOnOkPanelSelectCountItemDrag", "click MainMenu.PressOnUserPanelOk");
+        Start();
+        Assert.Equal("26x14 24x5", Contents(Slots.SlotsStashScripts).Substring(0, 10));
+    }
 }
