@@ -2033,10 +2033,14 @@ public partial class MainMenu : MonoBehaviour
         }
         else
         {
-            // An owned component comes off the composite's price; e.g. 2000 with a 900 component
-            // owned shows 1100.
+            // Each owned component (MEKANSM, ARCANE BOOTS) comes off the composite's price, as the
+            // purchase takes it off; e.g. 2000 with a 900 component owned shows 1100.
             int cost = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[8].ItemBuyId);
             int costEnchantedMango = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[7].ItemBuyId);
+            if (CheckExistItem(BuyButtonScripts[6].ItemBuyId))
+            {
+                cost -= SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[6].ItemBuyId);
+            }
             if (CheckExistItem(BuyButtonScripts[7].ItemBuyId))
             {
                 SetBuyButtonAlreadyExist(BuyButtonScripts[7]);
@@ -2086,15 +2090,13 @@ public partial class MainMenu : MonoBehaviour
         {
             SetBuyButtonAlreadyExist(BuyButtonScripts[12]);
             SetBuyButtonAlreadyExist(BuyButtonScripts[11]);
-            SetBuyButtonAlreadyExist(BuyButtonScripts[10]);
         }
         else
         {
-            // Each owned part is taken off the composite price separately, so with both parts
-            // owned only the remainder is charged.
+            // An owned stick, the wand's one part, is taken off the wand's price, as the purchase
+            // takes it off.
             int cost = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[12].ItemBuyId);
             int costVavle = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[11].ItemBuyId);
-            int costPipe = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[10].ItemBuyId);
             if (CheckExistItem(BuyButtonScripts[11].ItemBuyId))
             {
                 SetBuyButtonAlreadyExist(BuyButtonScripts[11]);
@@ -2114,25 +2116,6 @@ public partial class MainMenu : MonoBehaviour
                 }
             }
 
-            if (CheckExistItem(BuyButtonScripts[10].ItemBuyId))
-            {
-                SetBuyButtonAlreadyExist(BuyButtonScripts[10]);
-
-                cost -= costPipe;
-            }
-            else
-            {
-                BuyButtonScripts[10].CostText.text = costPipe.ToString();
-                if (SlotManagerScript.UserDataManagerScript.Money < costPipe)
-                {
-                    SetBuyButtonErrorMoney(BuyButtonScripts[10]);
-                }
-                else
-                {
-                    SetBuyButtonDefault(BuyButtonScripts[10]);
-                }
-            }
-
             BuyButtonScripts[12].CostText.text = cost.ToString();
             if (SlotManagerScript.UserDataManagerScript.Money < cost)
             {
@@ -2141,6 +2124,25 @@ public partial class MainMenu : MonoBehaviour
             else
             {
                 SetBuyButtonDefault(BuyButtonScripts[12]);
+            }
+        }
+
+        // 10 - BOTTLE - 143, a single item of its own
+        int costPipe = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[10].ItemBuyId);
+        if (CheckExistItem(BuyButtonScripts[10].ItemBuyId))
+        {
+            SetBuyButtonAlreadyExist(BuyButtonScripts[10]);
+        }
+        else
+        {
+            BuyButtonScripts[10].CostText.text = costPipe.ToString();
+            if (SlotManagerScript.UserDataManagerScript.Money < costPipe)
+            {
+                SetBuyButtonErrorMoney(BuyButtonScripts[10]);
+            }
+            else
+            {
+                SetBuyButtonDefault(BuyButtonScripts[10]);
             }
         }
     }
@@ -2378,14 +2380,6 @@ public partial class MainMenu : MonoBehaviour
                                 }
                             }
                         }
-                        else
-                        {
-                            // Playsounds
-                            SlotManagerScript.SoundsPlayScript.AudioAlert.Play();
-                            SlotManagerScript.MainMenuScript.MessageShow("There is no place in inventory",
-                                "Нет места в инвентаре", 2, 45, SlotManagerScript.SpriteNo);
-                            return;
-                        }
                     }
                 }
             }
@@ -2431,6 +2425,14 @@ public partial class MainMenu : MonoBehaviour
                 SlotManagerScript.PlayerManagerScript.GetStatsHpMpForUserPanel();
                 SlotManagerScript.SoundsPlayScript.AudioBuy.Play();
             }
+        }
+        else
+        {
+            // Refused only when no part found a place: an owned part's place takes the purchase.
+            // Playsounds
+            SlotManagerScript.SoundsPlayScript.AudioAlert.Play();
+            SlotManagerScript.MainMenuScript.MessageShow("There is no place in inventory",
+                "Нет места в инвентаре", 2, 45, SlotManagerScript.SpriteNo);
         }
     }
 

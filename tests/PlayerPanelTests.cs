@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -132,5 +133,43 @@ public class PlayerPanelTests : GameTest
         Run("click MainMenu.PressOnOkPanelSelectCountItemDrag", "click MainMenu.PressOnUserPanelOk");
         Start();
         Assert.Equal("26x14 24x5", Contents(Slots.SlotsStashScripts).Substring(0, 10));
+    }
+
+    [Fact]
+    public void GreavesShowAndChargeTheirPriceLessAnOwnedMekansm()
+    {
+        StartWith(("Money", 4000), ("StashSlotId1", 69));
+        Assert.Equal("3000", Menu.BuyButtonScripts[8].CostText.text);
+        Run("click MainMenu.PressOnBuyItemInShop 8");
+        Assert.Equal(1000, User.Money);
+        Assert.Equal(71, Slots.SlotsStashScripts[0].ItemInSlotId);
+    }
+
+    [Fact]
+    public void BottleIsNoPartOfTheWandAndCanBeBoughtBesideIt()
+    {
+        StartWith(("Money", 1000), ("StashSlotId1", 143), ("InvSlotId1", 11));
+        Assert.Equal("285", Menu.BuyButtonScripts[12].CostText.text);
+        Run("click MainMenu.PressOnBuyItemInShop 12", "drag SlotsStashScripts[0] UserPanelObjBtnSellGlow");
+        Assert.Equal(1000 - 285 + 660 / 2, User.Money);
+        Run("click MainMenu.PressOnBuyItemInShop 10");
+        Assert.Equal(1000 - 285 + 660 / 2 - 660, User.Money);
+        Assert.Equal("143x0 150x0", Contents(Slots.SlotsStashScripts).Split(' ')[0] + " " + Contents(Slots.SlotsInvScripts).Split(' ')[0]);
+    }
+
+    [Fact]
+    public void GreavesTakeMekansmsPlaceWhenEveryPlaceIsTakenAndAreSaved()
+    {
+        var values = new List<(string, object)> { ("Money", 6000), ("StashSlotId1", 69) };
+        for (int i = 1; i <= 6; i++)
+        {
+            if (i > 1) values.Add(("StashSlotId" + i, 24));
+            values.Add(("InvSlotId" + i, 24));
+        }
+        StartWith(values.ToArray());
+        Run("click MainMenu.PressOnBuyItemInShop 8", "click MainMenu.PressOnUserPanelOk");
+        Start();
+        Assert.Equal(3000, User.Money);
+        Assert.Equal(71, Slots.SlotsStashScripts[0].ItemInSlotId);
     }
 }
