@@ -65,7 +65,9 @@ public static class GameInput
                 break;
             case "type":
                 InputField field = Need(args[0], output)?.GetComponent<InputField>();
-                string text = args.Length > 1 ? args[1] : string.Empty;
+                // The text is all that follows the name and one space, spaces kept as typed.
+                string typed = line.TrimStart().Substring(words[0].Length).TrimStart().TrimEnd('\r', '\n');
+                string text = typed.Length > args[0].Length ? typed.Substring(args[0].Length + 1) : string.Empty;
                 if (field != null)
                 {
                     field.text = text;

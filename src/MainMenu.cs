@@ -1068,10 +1068,10 @@ public partial class MainMenu : MonoBehaviour
                     // Video ads are switched off in the saved data before quitting, so no video is
                     // shown on the way out.
                     SlotManagerScript.UserDataManagerScript.AdsVideo = false;
-                    // Results are applied and sent before the panel is drawn, so the panel shows
-                    // scores that already include the image bonus.
+                    // The results, with the image bonus, are added and sent once, then the game
+                    // quits as it does without earnings.
                     FinishGameAndSendSilentUserData();
-                    ShowPanelGameResult();
+                    DoExit();
                 }
                 else
                 {

@@ -252,16 +252,17 @@ public class UserDataManager : MonoBehaviour
     public string PlayerName { get; set; }
 
     /// <summary>
-    /// Empty or null names become the placeholder. Otherwise '#' becomes a space and backslashes
-    /// and double quotes are removed.
+    /// '#' becomes a space and backslashes and double quotes are removed. A name that is then
+    /// empty or only spaces becomes the placeholder, as the chat and the highscores read it.
     /// </summary>
     public string PlayerNameNotNull
     {
         get
         {
-            if (string.IsNullOrEmpty(PlayerName))
+            string name = (PlayerName ?? string.Empty).Replace('#', ' ').Replace("\\", string.Empty).Replace("\"", string.Empty);
+            if (string.IsNullOrEmpty(name.Replace(" ", string.Empty)))
                 return NONAME_ENG;
-            return PlayerName.Replace('#', ' ').Replace("\\", string.Empty).Replace("\"", string.Empty);
+            return name;
         }
     }
 
@@ -1581,6 +1582,9 @@ public class UserDataManager : MonoBehaviour
         // This also runs the RandomBonusItem setter, which writes to the bonus Text fields. Those
         // must be assigned before loading.
         CurrentUserData = data;
+        // The level follows the local score, as GetExpStats computes it from the score online.
+        TempScoreForAdd = scoreTotal;
+        GetExpStats();
     }
 
     public class UserData

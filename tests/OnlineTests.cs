@@ -70,13 +70,16 @@ public class OnlineTests : GameTest
     }
 
     [Fact]
-    public void ChatWithoutAPlayerNameAsksForOne()
+    public void ChatWithoutAPlayerNameOrWithANameOfSpacesAsksForOne()
     {
-        StoreUser("this", "");
+        StoreUser("this", "Me");
         StoreTodaysBonus();
         Start();
+        Run("click MainMenu.PressOnUserPanel", "type UserPanelPlayerName   ", "click MainMenu.PressOnUserPanelOk");
         Run("toggle ToggleChat on", "type MessageInputField Hello", "click MainMenu.SendMessageToChat");
         Assert.Equal("Enter your name!", Text("MessageShowText"));
+        string queue = Path.Combine(ServerDir, "queue", "Chat.json");
+        Assert.DoesNotContain("Hello", File.Exists(queue) ? File.ReadAllText(queue) : string.Empty);
         Assert.DoesNotContain("Hello", Text("ChatLinesText") ?? string.Empty);
     }
 
@@ -158,5 +161,16 @@ public class OnlineTests : GameTest
         GameInput.Wait(2.5f);
         Assert.Equal(score, User.ScoreTotal);
         Assert.Equal(User.GetDifficulty(), (int)Player.DifficultyLevel);
+    }
+
+    [Fact]
+    public void OfflineGameGivesTheMaxHpOfTheLocalLevel()
+    {
+        UseUnusableServerFolder();
+        Start();
+        UnityEngine.PlayerPrefs.SetInt("LocalScoreTotal", 60000);
+        Run("click MainMenu.NewBtnSurvival");
+        GameInput.Wait(2.5f);
+        Assert.Equal(" / 571", Text("TextHPmax"));
     }
 }

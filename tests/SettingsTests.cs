@@ -61,4 +61,20 @@ public class SettingsTests : GameTest
         byte[] png = Convert.FromBase64String(call.Trim().Split(", ")[2].TrimEnd(')'));
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, png[..4]);
     }
+
+    [Fact]
+    public void ExitDuringAGameWithEarningsAddsItsTotalsOnceAndQuits()
+    {
+        Start();
+        Run("click MainMenu.NewBtnNewGame", "click MainMenu.NewBtnSurvival");
+        GameInput.Wait(2.5f);
+        Craft(true);
+        Run("key Escape");
+        GameInput.Wait(1f);
+        Run("click MainMenu.PressOnExit", "click MainMenu.PressOnYes");
+        Assert.True(Engine.QuitRequested);
+        Assert.Equal(Player.CurrentScore, User.ScoreTotal);
+        Assert.Contains("\"ScoreTotal\":" + Player.CurrentScore + ",", Stored("UserData"));
+        Assert.Contains("\"GamesSurvival\":1,", Stored("UserData"));
+    }
 }
