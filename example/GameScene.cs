@@ -43,6 +43,13 @@ public static class GameScene
         (69, 10, 0.2f, 0), (71, 10, 0.2f, 0), (777, 25, 1.25f, 0.1f), (778, 15, 0, 0)
     };
 
+    /// <summary>What each of the bottle's sprites shows: its charges, then the rune it holds.</summary>
+    private static readonly string[] BottleSprites =
+    {
+        "BOTTLE 0", "BOTTLE 1", "BOTTLE 2", "BOTTLE 3",
+        "BOTTLE BOUNTY", "BOTTLE HASTE", "BOTTLE INVISIBILITY", "BOTTLE REGENERATION", "BOTTLE DOUBLE DAMAGE"
+    };
+
     private static readonly (string eng, string rus)[] Labels =
     {
         ("SURVIVAL", "ВЫЖИВАНИЕ"), ("TRAINING", "ТРЕНИРОВКА"), ("SETTINGS", "НАСТРОЙКИ"), ("RESUME", "ПРОДОЛЖИТЬ"), ("EXIT", "ВЫХОД")
@@ -116,6 +123,7 @@ public static class GameScene
         // Values the scene held for the engine-type fields.
         slotManager.CraftRecipes = new List<CraftRecipe>();
         slotManager.__ = new List<int>();
+        for (int i = 0; i < BottleSprites.Length; i++) slotManager.BottleSpritesList[i].name = BottleSprites[i];
         mainMenu.SliderMusicValue.maxValue = 10;
         mainMenu.SliderSoundValue.maxValue = 10;
         mainMenu.SliderMusicValue.value = 10;
@@ -272,6 +280,7 @@ public static class GameScene
             effect.AddHpRegen = PlayerEffects[i].hp;
             effect.AddMpRegen = PlayerEffects[i].mp;
             effect.IsSkillCoin = PlayerEffects[i].id == 778;
+            effect.gaObPlayerEffect = effectObject;
             playerManager.GaObPlayerEffects[i] = effectObject;
         }
     }

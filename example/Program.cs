@@ -131,7 +131,7 @@ public static class GameInput
 
     /// <summary>
     /// What a user would read and see: each active, enabled Text that has text, each InputField
-    /// that holds text, and the item each SpriteRenderer or Image shows, by object name.
+    /// that holds text, and the item (or bottle) each SpriteRenderer or Image shows, by object name.
     /// </summary>
     public static void Screen(TextWriter output)
     {
@@ -141,7 +141,8 @@ public static class GameInput
             Image image = go.GetComponent<Image>();
             Sprite sprite = go.GetComponent<SpriteRenderer>()?.sprite ?? (image != null && image.enabled ? image.sprite : null);
             Item item = sprite == null ? null : slotManager.AllItems.Find(x => x.Sprite == sprite);
-            if (item != null) output.WriteLine(go.name + ": [" + item.Name + "]");
+            string shown = item != null ? item.Name : slotManager.BottleSpritesList.Contains(sprite) ? sprite.name : null;
+            if (shown != null) output.WriteLine(go.name + ": [" + shown + "]");
             InputField field = go.GetComponent<InputField>();
             if (field != null && !string.IsNullOrEmpty(field.text)) output.WriteLine(go.name + ": " + field.text);
             Text text = go.GetComponent<Text>();

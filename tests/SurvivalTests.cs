@@ -103,6 +103,22 @@ public class SurvivalRulesTests : GameTest
     }
 
     [Fact]
+    public void ATimedEffectEndsAfterItsTime()
+    {
+        StoreUser("this", "Tester", ("InvSlotId1", 26), ("InvSlotCount1", 1));
+        Start();
+        Run("click MainMenu.NewBtnSurvival");
+        GameInput.Wait(2.5f);
+        Run("tap InvSlots[0]");
+        PlayerEffect tango = GameInput.Find("GaObPlayerEffects[3]").GetComponent<PlayerEffect>();
+        GameInput.Wait(15.5f);
+        Assert.True(tango.IsEffectActive);
+        GameInput.Wait(1f);
+        Assert.False(tango.IsEffectActive);
+        Assert.False(tango.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void ScoreIsDoubledByDoubleDamageAndNotGivenInTraining()
     {
         Start();
