@@ -561,64 +561,23 @@ public class SlotManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only positive ids and counts are copied, so empty game slots leave the saved values
-    /// unchanged.
+    /// Every game slot is saved as it stands (GetIdOrCountItemInvFromGame), so a slot emptied in
+    /// the game is saved as id 0.
     /// </summary>
     public void ReturnInvFromGameToUserData()
     {
-        if (_scriptSlotsInv_base[0].ItemIdInInv > 0)
-        {
-            UserDataManagerScript.InvSlotId1 = _scriptSlotsInv_base[0].ItemIdInInv;
-        }
-        if (_scriptSlotsInv_base[0].CountItem > 0)
-        {
-            UserDataManagerScript.InvSlotCount1 = _scriptSlotsInv_base[0].CountItem;
-        }
-
-        if (_scriptSlotsInv_base[1].ItemIdInInv > 0)
-        {
-            UserDataManagerScript.InvSlotId2 = _scriptSlotsInv_base[1].ItemIdInInv;
-        }
-        if (_scriptSlotsInv_base[1].CountItem > 0)
-        {
-            UserDataManagerScript.InvSlotCount2 = _scriptSlotsInv_base[1].CountItem;
-        }
-
-        if (_scriptSlotsInv_base[2].ItemIdInInv > 0)
-        {
-            UserDataManagerScript.InvSlotId3 = _scriptSlotsInv_base[2].ItemIdInInv;
-        }
-        if (_scriptSlotsInv_base[2].CountItem > 0)
-        {
-            UserDataManagerScript.InvSlotCount3 = _scriptSlotsInv_base[2].CountItem;
-        }
-
-        if (_scriptSlotsInv_base[3].ItemIdInInv > 0)
-        {
-            UserDataManagerScript.InvSlotId4 = _scriptSlotsInv_base[3].ItemIdInInv;
-        }
-        if (_scriptSlotsInv_base[3].CountItem > 0)
-        {
-            UserDataManagerScript.InvSlotCount4 = _scriptSlotsInv_base[3].CountItem;
-        }
-
-        if (_scriptSlotsInv_base[4].ItemIdInInv > 0)
-        {
-            UserDataManagerScript.InvSlotId5 = _scriptSlotsInv_base[4].ItemIdInInv;
-        }
-        if (_scriptSlotsInv_base[4].CountItem > 0)
-        {
-            UserDataManagerScript.InvSlotCount5 = _scriptSlotsInv_base[4].CountItem;
-        }
-
-        if (_scriptSlotsInv_base[5].ItemIdInInv > 0)
-        {
-            UserDataManagerScript.InvSlotId6 = _scriptSlotsInv_base[5].ItemIdInInv;
-        }
-        if (_scriptSlotsInv_base[5].CountItem > 0)
-        {
-            UserDataManagerScript.InvSlotCount6 = _scriptSlotsInv_base[5].CountItem;
-        }
+        UserDataManagerScript.InvSlotId1 = GetIdOrCountItemInvFromGame(true, 0);
+        UserDataManagerScript.InvSlotCount1 = GetIdOrCountItemInvFromGame(false, 0);
+        UserDataManagerScript.InvSlotId2 = GetIdOrCountItemInvFromGame(true, 1);
+        UserDataManagerScript.InvSlotCount2 = GetIdOrCountItemInvFromGame(false, 1);
+        UserDataManagerScript.InvSlotId3 = GetIdOrCountItemInvFromGame(true, 2);
+        UserDataManagerScript.InvSlotCount3 = GetIdOrCountItemInvFromGame(false, 2);
+        UserDataManagerScript.InvSlotId4 = GetIdOrCountItemInvFromGame(true, 3);
+        UserDataManagerScript.InvSlotCount4 = GetIdOrCountItemInvFromGame(false, 3);
+        UserDataManagerScript.InvSlotId5 = GetIdOrCountItemInvFromGame(true, 4);
+        UserDataManagerScript.InvSlotCount5 = GetIdOrCountItemInvFromGame(false, 4);
+        UserDataManagerScript.InvSlotId6 = GetIdOrCountItemInvFromGame(true, 5);
+        UserDataManagerScript.InvSlotCount6 = GetIdOrCountItemInvFromGame(false, 5);
 
         UserDataManagerScript.UpdateInvItems();
     }
@@ -2545,6 +2504,8 @@ public class SlotManager : MonoBehaviour
 
     public int GetIdOrCountItemInvFromGame (bool isId, int slotIndex)
     {
-        return isId ? _scriptSlotsInv_base[slotIndex].ItemIdInInv : _scriptSlotsInv_base[slotIndex].CountItem;
+        // The aegis belongs to the round and is not saved; a stick's count goes through IfStick.
+        int id = _scriptSlotsInv_base[slotIndex].ItemIdInInv == 137 ? 0 : _scriptSlotsInv_base[slotIndex].ItemIdInInv;
+        return isId ? id : id == 0 ? 0 : IfStick(id, _scriptSlotsInv_base[slotIndex].CountItem);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xunit;
 
@@ -153,5 +154,56 @@ public class SurvivalRulesTests : GameTest
         Player.HP = 0;
         GameInput.Wait(6f);
         Assert.True(Player.IsGameResultPanelShow);
+    }
+}
+
+/// <summary>What the end of a round saves of the game's inventory slots.</summary>
+public class RoundEndTests : GameTest
+{
+    private void StartSurvivalWith(params (string key, object value)[] items)
+    {
+        StoreUser("this", "Tester", items);
+        StoreDocument("DayBonus", "{\"DeviceId\":\"device-under-test\",\"CountDayBonus\":1}", DateTime.UtcNow);
+        Start();
+        Run("click MainMenu.NewBtnSurvival");
+        GameInput.Wait(2.5f);
+    }
+
+    /// <summary>The player ends the round from the menu with a result and presses OK.</summary>
+    private void EndTheRound()
+    {
+        Craft(true);
+        Run("click MainMenu.PressOnGoToMenuBtn");
+        GameInput.Wait(1f);
+        Run("click MainMenu.NewBtnNewGame", "click MainMenu.PressOnYes", "click MainMenu.PressOnGameResultOk");
+    }
+
+    [Fact]
+    public void AnItemUsedUpInTheGameIsSavedAsAnEmptySlot()
+    {
+        StartSurvivalWith(("InvSlotId1", 26), ("InvSlotCount1", 1), ("InvSlotId2", 28), ("InvSlotCount2", 3));
+        Run("tap InvSlots[0]", "tap InvSlots[1]");
+        EndTheRound();
+        Assert.Equal((0, 0, 28, 2), (User.InvSlotId1, User.InvSlotCount1, User.InvSlotId2, User.InvSlotCount2));
+        Assert.Contains("\"InvSlotId1\":0,", Stored("UserData"));
+    }
+
+    [Fact]
+    public void AStickIsSavedWithoutItsCharges()
+    {
+        StartSurvivalWith(("InvSlotId1", 11));
+        Craft(true);
+        Assert.Equal(1, Script<SlotInv_base>().CountItem);
+        EndTheRound();
+        Assert.Equal((11, 0), (User.InvSlotId1, User.InvSlotCount1));
+    }
+
+    [Fact]
+    public void AnAegisHeldAtTheEndIsNotSaved()
+    {
+        StartSurvivalWith();
+        Script<SlotInv_base>().AddItemToInv(137);
+        EndTheRound();
+        Assert.Equal(0, User.InvSlotId1);
     }
 }
