@@ -209,7 +209,6 @@ public class SlotInv_base : MonoBehaviour
                 _invItemType = InvItemType.Stack;
                 CountItem += 1;
                 if (!isSilent) SlotManagerScript.SoundsPlayScript.AudioEndSupply.Play();
-                SlotManagerScript.PlayerManagerScript.RegenMangoInInv = SlotManagerScript.GetRegenMangoInInv();
                 break;
             case 31:
                 _invItemType = InvItemType.Stack;
@@ -269,6 +268,8 @@ public class SlotInv_base : MonoBehaviour
         }
         //Обязательно добавления лет ПЕРЕД count - т.к. count имеет приоритет
         if (count != 0 && _invItemType == InvItemType.Stack) CountItem = count;
+        // The mango regen is counted once the stack's count is set.
+        if (ItemIdInInv == 30) SlotManagerScript.PlayerManagerScript.RegenMangoInInv = SlotManagerScript.GetRegenMangoInInv();
     }
     /// <summary>
     /// Metod for tap.

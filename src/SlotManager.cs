@@ -1779,6 +1779,7 @@ public class SlotManager : MonoBehaviour
         PlayerManagerScript.PassiveItemHP = 0;
         PlayerManagerScript.PassiveItemMP = 0;
         PlayerManagerScript.PassiveItemRegenHP = 0;
+        PlayerManagerScript.PassiveItemSpeed = 0;
 
         DeleteAllSortOrder();
         PsRune.emissionRate = 0;
@@ -1834,6 +1835,12 @@ public class SlotManager : MonoBehaviour
         CooldownCurrentMAGICWAND = 0;
         CooldownCurrentHANDOFMIDAS = 0;
         CooldownCurrentSKILL4 = 0;
+        CooldownCurrentMANGO = 0;
+        CooldownCurrentFF = 0;
+        CooldownCurrentCHEESE = 0;
+        // The aegis timer stops with the game, as after a revival.
+        PlayerManagerScript.TimeHavingAegis = 0;
+        PlayerManagerScript.CancelInvoke("UpdateAegisTimer");
 
         //Power Slider
         MainMenuScript.BtnSkill4CooldownText.text = null;

@@ -6,6 +6,9 @@ public class SurvivalTests : GameTest
 {
     private void StartSurvival()
     {
+        // Today's bonus is taken, so no random item (such as a stack of mangos) lengthens the round.
+        StoreUser("this", "Tester");
+        StoreDocument("DayBonus", "{\"DeviceId\":\"device-under-test\",\"CountDayBonus\":1}", DateTime.UtcNow);
         Start();
         Run("click MainMenu.NewBtnNewGame", "click MainMenu.NewBtnSurvival");
         GameInput.Wait(2.5f);
@@ -157,7 +160,7 @@ public class SurvivalRulesTests : GameTest
     }
 }
 
-/// <summary>What the end of a round saves of the game's inventory slots.</summary>
+/// <summary>What the end of a round saves of the game's inventory slots, and what the next round starts with.</summary>
 public class RoundEndTests : GameTest
 {
     private void StartSurvivalWith(params (string key, object value)[] items)
@@ -176,6 +179,12 @@ public class RoundEndTests : GameTest
         Run("click MainMenu.PressOnGoToMenuBtn");
         GameInput.Wait(1f);
         Run("click MainMenu.NewBtnNewGame", "click MainMenu.PressOnYes", "click MainMenu.PressOnGameResultOk");
+    }
+
+    private void StartTheNextRound()
+    {
+        Run("click MainMenu.NewBtnSurvival");
+        GameInput.Wait(2.5f);
     }
 
     [Fact]
@@ -205,5 +214,51 @@ public class RoundEndTests : GameTest
         Script<SlotInv_base>().AddItemToInv(137);
         EndTheRound();
         Assert.Equal(0, User.InvSlotId1);
+    }
+
+    [Fact]
+    public void TheBootsSpeedEndsWithTheirGame()
+    {
+        StartSurvivalWith(("InvSlotId1", 70));
+        Assert.Equal(1.5f, Player.PlayerSpeed);
+        EndTheRound();
+        GameInput.Wait(2f);
+        Run("click MainMenu.PressOnUserPanel", "drag SlotsInvScripts[0] SlotsStashScripts[0]", "click MainMenu.PressOnUserPanelOk");
+        Assert.Equal((0, 70), (User.InvSlotId1, User.StashSlotId1));
+        StartTheNextRound();
+        Assert.Equal(1f, Player.PlayerSpeed);
+    }
+
+    [Fact]
+    public void CooldownsOfCheeseAndFaerieFireEndWithTheirGame()
+    {
+        StartSurvivalWith(("InvSlotId1", 153), ("InvSlotCount1", 2), ("Cheeses", 2));
+        Run("click MainMenu.PressCheeseInGame", "tap InvSlots[0]");
+        EndTheRound();
+        StartTheNextRound();
+        Run("click MainMenu.PressCheeseInGame", "tap InvSlots[0]");
+        Assert.Equal(0, User.Cheeses);
+        Assert.Equal(0, Slots.GetIdOrCountItemInvFromGame(false, 0));
+    }
+
+    [Fact]
+    public void TheAegisTimerEndsWithItsGame()
+    {
+        StartSurvivalWith();
+        Script<SlotInv_base>().AddItemToInv(137);
+        EndTheRound();
+        StartTheNextRound();
+        Player.HP = 0;
+        GameInput.Wait(0.1f);
+        Assert.False(Slots.IsDoReincAegis);
+        Assert.True(Player.IsGamePaused);
+    }
+
+    [Fact]
+    public void AStackOfMangosCountsFromTheStart()
+    {
+        StartSurvivalWith(("InvSlotId1", 30), ("InvSlotCount1", 5));
+        // 1 + 0.75 + 0.75^2 + 0.75^3 + 0.75^4 = 3.05 for five mangos, per tick.
+        Assert.Equal(3.0508f / 20, Player.RegenMangoInInv, 4);
     }
 }
