@@ -258,7 +258,7 @@ public class RoundEndTests : GameTest
     public void AStackOfMangosCountsFromTheStart()
     {
         StartSurvivalWith(("InvSlotId1", 30), ("InvSlotCount1", 5));
-        // 1 + 0.75 + 0.75^2 + 0.75^3 + 0.75^4 = 3.05 for five mangos, per tick.
+        // Five mangos give 1 + 0.75 + 0.75^2 + 0.75^3 + 0.75^4 = 3.0508, a twentieth of it per tick.
         Assert.Equal(3.0508f / 20, Player.RegenMangoInInv, 4);
     }
 }
