@@ -114,6 +114,12 @@ public abstract class GameTest : IDisposable
         return otherwise;
     }
 
+    /// <summary>Marks today's daily bonus of this device as taken, so no random item is given.</summary>
+    protected void StoreTodaysBonus()
+    {
+        StoreDocument("DayBonus", "{\"DeviceId\":\"device-under-test\",\"CountDayBonus\":1}", DateTime.UtcNow);
+    }
+
     /// <summary>Adds a document to a collection of the server's store, updated at the given time.</summary>
     protected void StoreDocument(string collection, string json, DateTime updatedAt)
     {

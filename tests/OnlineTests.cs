@@ -5,11 +5,6 @@ using Xunit;
 
 public class OnlineTests : GameTest
 {
-    private void StoreTodaysBonus()
-    {
-        StoreDocument("DayBonus", "{\"DeviceId\":\"device-under-test\",\"CountDayBonus\":1}", DateTime.UtcNow);
-    }
-
     private string[] Lines(string name)
     {
         return Text(name).Split(Environment.NewLine);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -9,7 +8,7 @@ public class PlayerPanelTests : GameTest
     private void StartWith(params (string key, object value)[] values)
     {
         StoreUser("this", "Tester", values);
-        StoreDocument("DayBonus", "{\"DeviceId\":\"device-under-test\",\"CountDayBonus\":1}", DateTime.UtcNow);
+        StoreTodaysBonus();
         Start();
         Run("click MainMenu.PressOnUserPanel", "click MainMenu.PressOnPanelBuyButtonOpen");
     }

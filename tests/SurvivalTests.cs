@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Xunit;
 
@@ -8,7 +7,7 @@ public class SurvivalTests : GameTest
     {
         // Today's bonus is taken, so no random item (such as a stack of mangos) lengthens the round.
         StoreUser("this", "Tester");
-        StoreDocument("DayBonus", "{\"DeviceId\":\"device-under-test\",\"CountDayBonus\":1}", DateTime.UtcNow);
+        StoreTodaysBonus();
         Start();
         Run("click MainMenu.NewBtnNewGame", "click MainMenu.NewBtnSurvival");
         GameInput.Wait(2.5f);
@@ -166,10 +165,9 @@ public class RoundEndTests : GameTest
     private void StartSurvivalWith(params (string key, object value)[] items)
     {
         StoreUser("this", "Tester", items);
-        StoreDocument("DayBonus", "{\"DeviceId\":\"device-under-test\",\"CountDayBonus\":1}", DateTime.UtcNow);
+        StoreTodaysBonus();
         Start();
-        Run("click MainMenu.NewBtnSurvival");
-        GameInput.Wait(2.5f);
+        StartTheNextRound();
     }
 
     /// <summary>The player ends the round from the menu with a result and presses OK.</summary>
