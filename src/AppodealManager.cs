@@ -227,10 +227,6 @@ public class AppodealManager : MonoBehaviour, IInterstitialAdListener, IRewarded
         SlotManagerScript.MainMenuScript.MoveCamAndShowResultGame();
     }
 
-    /// <summary>
-    /// Unlike the other polls, success does not return, so the counter is incremented once more
-    /// after a successful show.
-    /// </summary>
     public void WaitShowingAdsVideoRew()
     {
         if (_timerWaitAds >= TIME_WAIT_ADS && !IsVideoShowed)
@@ -261,6 +257,7 @@ public class AppodealManager : MonoBehaviour, IInterstitialAdListener, IRewarded
                 // Reward is granted 0.5 s after the show call, not on onRewardedVideoFinished, so
                 // it does not depend on the user finishing the video.
                 Invoke("InvokeVideoRewGood", 0.5f);
+                return;
             }
         }
         _timerWaitAds++;
@@ -384,7 +381,7 @@ public class AppodealManager : MonoBehaviour, IInterstitialAdListener, IRewarded
             // cheeses
             SlotManagerScript.UserDataManagerScript.Cheeses += SlotManagerScript.RandomItemBonusCurrentCount;
             SlotManagerScript.UserDataManagerScript.GetCheeses += SlotManagerScript.RandomItemBonusCurrentCount;
-            SlotManagerScript.RandomItemBonusCurrentCount = SlotManagerScript.RandomItemBonusDragDropForAdd.ItemInSlotCount;
+            SlotManagerScript.RandomItemBonusCurrentCount += SlotManagerScript.RandomItemBonusCurrentCount;
         }
         else
         {

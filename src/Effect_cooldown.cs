@@ -23,14 +23,14 @@ public class Effect_cooldown : MonoBehaviour
     }
 
     /// <summary>
-    /// fill starts at cooldown/maxCooldown and drops by 0.1/cooldown every 0.1 s; e.g. cooldown 5
-    /// gives factor 0.02, emptying in 5 s.
+    /// fill starts at cooldown/maxCooldown and drops by 0.1/maxCooldown every 0.1 s, so it empties
+    /// with the cooldown; e.g. cooldown 5 of 10 gives factor 0.01, emptying in 5 s.
     /// </summary>
     public void BeginCooldownAnim(float cooldown, float maxCooldown)
     {
         IsInvokedAnimation = true;
         fill = ((cooldown) / (maxCooldown));
-        factor = (1 / (maxCooldown - (maxCooldown - cooldown))) * 0.1f ;
+        factor = (1 / maxCooldown) * 0.1f ;
         InvokeRepeating("DoAnim", 0f, 0.1f);
     }
 

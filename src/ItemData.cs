@@ -592,7 +592,7 @@ public class ItemData : MonoBehaviour
                       Environment.NewLine + "   Эффект нескольких одинаковых аур не складывается.";
                 bonusesParams = isEng ? new[] { "All Attributes" } : new[] { "ко всем атрибутам" };
                 descriptionBonusGray = isEng
-                    ? new[] { "ARMOR CAST RADIUS" }
+                    ? new[] { "AURA HEALTH REGEN", "AURA RADIUS" }
                     : new[] { "ВОССТАНОВЛЕНИЕ В АУРЕ", "РАДИУС АУРЫ РЕГЕНЕРАЦИИ" };
                 description = isEng
                     ? "Creates a soothing aura that restores allies in battle."
@@ -1830,7 +1830,7 @@ public class ItemData : MonoBehaviour
                 bonusesParams = isEng ? new[] { "Intelligence", "Armor" } : new[] { "к интеллекту", "к броне" };
                 descriptionBonusGray = isEng
                     ? new[] { "AURA ATTACK SLOW", "BLAST DAMAGE", "BLAST MOVEMENT SLOW", "BLAST SLOW DURATION", "BLAST RADIUS" }
-                    : new[] { "ЗАМЕДЛЕНИЕ АТАКИ ОТ АУРЫ", "УРОН ОТ ВЗРЫВА", "ЗАМЕДЛЕНИЕ ОТ ВЗРЫВА", "ДЛИТЕЛЬНОСТЬ ЗАМЕДЛЕНИЯ" };
+                    : new[] { "ЗАМЕДЛЕНИЕ АТАКИ ОТ АУРЫ", "УРОН ОТ ВЗРЫВА", "ЗАМЕДЛЕНИЕ ОТ ВЗРЫВА", "ДЛИТЕЛЬНОСТЬ ЗАМЕДЛЕНИЯ", "РАДИУС ВЗРЫВА" };
                 description = isEng
                     ? "Said to have belonged to a goddess, today it retains much of its former power."
                     : "Артефакт, раньше принадлежавший богине, до сих пор сохранил часть былого могущества.";
@@ -2089,7 +2089,7 @@ public class ItemData : MonoBehaviour
                     ? "An enchanted blade that allows the user to cut straight into the enemy's soul."
                     : "Зачарованный меч, позволяющий разрубить врага и добраться прямо до его души.";
                 // At level 2 the first value is dimmed and the second is bright.
-                bonusesValues = new[] { "<color=#848484>20/</color>35", "<color=#848484>6/</color>10" };
+                bonusesValues = new[] { "<color=#848484>25/</color>35", "<color=#848484>10/</color>15" };
                 descriptionBonusGrayValues = new[] { "4", "600" };
                 colorItemName = ColorOrange;
                 cost = 3850;

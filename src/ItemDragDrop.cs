@@ -304,8 +304,6 @@ public class ItemDragDrop : MonoBehaviour, IDragHandler, IBeginDragHandler, IEnd
 							SlotManagerScript.StartMaxCountDrag = 0;
 							SlotManagerScript.MainMenuScript.UpdateBuyButtons();
 							SlotManagerScript.SoundsPlayScript.Audiocoins.Play();
-							// Only the stack sale refreshes HP/MP stats. The non-stack sale below
-							// skips this call.
 							SlotManagerScript.PlayerManagerScript.GetStatsHpMpForUserPanel();
 						}
 					}
@@ -329,6 +327,7 @@ public class ItemDragDrop : MonoBehaviour, IDragHandler, IBeginDragHandler, IEnd
 						SlotManagerScript.StartMaxCountDrag = 0;
 						SlotManagerScript.MainMenuScript.UpdateBuyButtons();
 						SlotManagerScript.SoundsPlayScript.Audiocoins.Play();
+						SlotManagerScript.PlayerManagerScript.GetStatsHpMpForUserPanel();
 					}
 				}
 				else

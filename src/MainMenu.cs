@@ -1190,11 +1190,12 @@ public partial class MainMenu : MonoBehaviour
                 SlotManagerScript.SoundsPlayScript.PlaySelectedMusic(SoundsPlay.MusicStatus.GameEasy, 0.6f);
             SlotManagerScript.PlayerManagerScript.IsGamePaused = true;
 
+            // Playing particles are paused for the menu; PressOnResume plays them again.
             foreach (ParticleSystem particle in ParticleSystemsForPause)
             {
                 if (particle != null)
-                    if (particle.isPaused)
-                        particle.Play();
+                    if (particle.isPlaying)
+                        particle.Pause();
             }
 
             Invoke("EndedMoveCamera", 0.7F);

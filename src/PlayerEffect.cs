@@ -59,6 +59,8 @@ public class PlayerEffect : MonoBehaviour {
 			CountCoins = 4 + 2 * SlotManagerScript.UserDataManagerScript.Skill1;
 			CountCoinsText.text = CountCoins.ToString();
 			SlotManagerScript.PlayerManagerScript.BonusGoldForSkill1 = CountCoins;
+			// A restart replaces the running timer rather than adding a second one.
+			CancelInvoke( "DoCoinTimer" );
 			InvokeRepeating( "DoCoinTimer", 0, 1 );
 			gaObPlayerEffect.SetActive(true);			// Включаем иконку эффекта
 		}

@@ -257,9 +257,8 @@ public class PlayerManager : MonoBehaviour
             RegenMangoInInv = SlotManagerScript.GetRegenMangoInInv();
 
             if (!IsGameOffline) {//играем в онлайн, смотрим на пассивные предметы из инвентаря и считаем хп и мп
-                // PassiveItemHP, PassiveItemMP and PassiveItemRegenHP are added to here and are
-                // not reset in this method, so each online InitNewGame stacks on the previous
-                // run's totals.
+                // PassiveItemHP, PassiveItemMP and PassiveItemRegenHP are added to here; DoAbortGame
+                // zeroes them at the end of each game, so a new game starts from the items alone.
                 for (int i = SlotManagerScript.SlotsInvScripts.Count(a => true) - 1; i >= 0; i--) {
                     if (SlotManagerScript.SlotsInvScripts[i].ItemInSlotId == 150) {
                         PassiveItemHP += 76;
@@ -1345,9 +1344,8 @@ public class PlayerManager : MonoBehaviour
         tempRegenMango = (tempRegenMango)/20;
 
         var hpRegen = HPregenDefaultStart + tempRegenMango + hpRegenBasic + HPregenDefault*(SlotManagerScript.UserDataManagerScript.CurrentLvl + SlotManagerScript.UserDataManagerScript.Skill0 * 2) + SlotManagerScript.UserDataManagerScript.Skill2*0.1f;
-        // Skill3 is weighted 0.1 here but 0.15 in UpdatePlayer, so this panel value is not the
-        // in-game MP regen.
-        var mpRegen = MPregenDefaultStart + MPregenDefault * (SlotManagerScript.UserDataManagerScript.CurrentLvl + SlotManagerScript.UserDataManagerScript.Skill0 * 2) + SlotManagerScript.UserDataManagerScript.Skill3 * 0.1f;
+        // Skill3 is weighted 0.15, as in UpdatePlayer, so this panel shows the in-game MP regen.
+        var mpRegen = MPregenDefaultStart + MPregenDefault * (SlotManagerScript.UserDataManagerScript.CurrentLvl + SlotManagerScript.UserDataManagerScript.Skill0 * 2) + SlotManagerScript.UserDataManagerScript.Skill3 * 0.15f;
 
         SlotManagerScript.MainMenuScript.UserPanelTextRegenHp.text = (hpRegen*20).ToString("n1");
         SlotManagerScript.MainMenuScript.UserPanelTextRegenMp.text = (mpRegen*20).ToString("n1");

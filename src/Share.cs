@@ -36,7 +36,8 @@ public class Share : MonoBehaviour
         AndroidJavaClass share = new AndroidJavaClass(Application.bundleIdentifier);
         using (share)
         {
-            share.CallStatic("shareImage", new string[] { title, text, base64 });
+            // The array goes as the one argument of shareImage(String[]), not spread into three.
+            share.CallStatic("shareImage", new object[] { new string[] { title, text, base64 } });
         }
     }
 }

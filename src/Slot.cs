@@ -233,7 +233,7 @@ public class Slot : MonoBehaviour
         SlotManagerScript.AddSortOrder(IndexSlot);
         _spriteRenderer.sortingLayerName = "InGameSlotsMoving";
         //Внимательно с изменением скоростей для каждого перемещения
-        if (speedMove != 15) speed = speedMove;
+        speed = speedMove;
         smooth = isSmoothMove;
         MoveTo = toGameObject;
         if (targetIsPartBase)

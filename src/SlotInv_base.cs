@@ -99,8 +99,8 @@ public class SlotInv_base : MonoBehaviour
                     SlotManagerScript.UIinvCounts[IndexInvSlot].text = null;
                 }
             }
-            // Only stackable items and sticks show a number; other types keep the label set above.
-            if (_invItemType == InvItemType.Stack || _invItemType == InvItemType.Stick) SlotManagerScript.UIinvCounts[IndexInvSlot].text = value > 0 ? value.ToString() : null;
+            // Only stackable items and sticks show a number; at zero the label set above stays.
+            else if (_invItemType == InvItemType.Stack || _invItemType == InvItemType.Stick) SlotManagerScript.UIinvCounts[IndexInvSlot].text = value > 0 ? value.ToString() : null;
         }
     }
 
@@ -149,7 +149,8 @@ public class SlotInv_base : MonoBehaviour
         }
         // The rune fires on its own after 120 one-second ticks unless it is tapped first.
         TimerRuneInBottle = 120; //заполняем тут таймер
-        // Calling this twice before the first rune fires starts two timers and halves the wait.
+        // A new rune replaces the timer of the last one, so only one timer runs.
+        CancelInvoke("InvokeTimerRuneInBottle");
         InvokeRepeating("InvokeTimerRuneInBottle", 0f, 1f);
     }
     public void InvokeTimerRuneInBottle()

@@ -1176,7 +1176,7 @@ public class SlotManager : MonoBehaviour
 
     public void SetDefaultPositionForMovePartBases(/*Show slots from hide*/)
     {
-        // The guard stops a second show from running while one is in progress.
+        // A second show is ignored until a hide clears the flag.
         if (!isBeginAnimShowSlots)
         {
             isBeginAnimHideSlots = false;
@@ -1191,7 +1191,7 @@ public class SlotManager : MonoBehaviour
             }
             SetPsDustsOnSlotRecipe();
             ShowAnimSlots();
-            isBeginAnimShowSlots = false;
+            isBeginAnimShowSlots = true;
         }
     }
 
@@ -1557,7 +1557,7 @@ public class SlotManager : MonoBehaviour
         //Essence Aura(56) Random
         if (!CraftRecipeMainItem.ItemParts.Exists(x => x.Id == 56))
         {
-            if ((UnityEngine.Random.Range(0, 2)) == 2)
+            if ((UnityEngine.Random.Range(0, 3)) == 2)
             {
                 randomIndex = UnityEngine.Random.Range(0, slotItemList.Count);
                 SlotItem[slotItemList[randomIndex]] = AllItems.Find(x => x.Id == 56);
@@ -1602,13 +1602,13 @@ public class SlotManager : MonoBehaviour
         //Essence Aura(56) Random
         if (!CraftRecipeMainItem.ItemParts.Exists(x => x.Id == 56))
         {
-            if ((UnityEngine.Random.Range(0, 2)) == 2)
+            if ((UnityEngine.Random.Range(0, 3)) == 2)
             {
                 randomIndex = UnityEngine.Random.Range(0, slotItemList.Count - 1);
                 SlotItem[slotItemList[randomIndex]] = AllItems.Find(x => x.Id == 56);
+                // Records the slot index, as the filling loop below does, so training can hide it.
+                _slotNotCorrectIndexesList.Add(slotItemList[randomIndex]);
                 slotItemList.Remove(slotItemList[randomIndex]);
-                // Records the pool position, not the slot index used by the filling loop below.
-                _slotNotCorrectIndexesList.Add(randomIndex);
             }
         }
 
@@ -1624,7 +1624,7 @@ public class SlotManager : MonoBehaviour
             }
             else
             {
-                SlotItem[slotIndex] = ItemsSimple[UnityEngine.Random.Range(0, ItemsSimple.Count() - 1)];
+                SlotItem[slotIndex] = ItemsSimple[UnityEngine.Random.Range(0, ItemsSimple.Count())];
                 _slotNotCorrectIndexesList.Add(slotIndex);
             }
         }
@@ -2382,11 +2382,11 @@ public class SlotManager : MonoBehaviour
         RandomItemBonusCurrentMoreForAds = 0;
         RandomItemBonus randomItemBonusCurrent = RandomItemBonusList[UnityEngine.Random.Range(0, RandomItemBonusList.Length)];
 
-        // Entry 29 is only ever one item. Otherwise it becomes money of 500 to 1490 in steps of
-        // 10, with no streak multiplier.
+        // Entry 29 is one item at a 1 in 2 chance outside the daily bonus. Otherwise it becomes
+        // money of 500 to 1490 in steps of 10, with no streak multiplier.
         if (randomItemBonusCurrent.BonusId == 29)
         {
-            if (!isDayBonusItem && UnityEngine.Random.Range(0, 1) == 1)
+            if (!isDayBonusItem && UnityEngine.Random.Range(0, 2) == 1)
             {
                 RandomItemBonusCurrentId = randomItemBonusCurrent.BonusId;
                 RandomItemBonusCurrentCount = 1;
@@ -2402,11 +2402,11 @@ public class SlotManager : MonoBehaviour
                 RandomItemBonusCurrentBonusMoney = RandomItemBonusCurrentCount;
             }
         }
-        else if (UnityEngine.Random.Range(0, 4) == 4)
+        else if (UnityEngine.Random.Range(0, 5) == 4)
         {
             RandomItemBonusCurrentId = -1;
-            // Money bonus is 350 to 990 in steps of 10, raised 5% per counted day or bonus. For
-            // example, 500 with a count of 4 gives 500 * 1.2 = 600.
+            // At a 1 in 5 chance the bonus is money: 350 to 990 in steps of 10, raised 5% per
+            // counted day or bonus. For example, 500 with a count of 4 gives 500 * 1.2 = 600.
             RandomItemBonusCurrentCount = (int)(UnityEngine.Random.Range(35, 100) * 10 * (1f + (isDayBonusItem ? UserDataManagerScript.DayBonusCount : UserDataManagerScript.RandomBonusItem) * 0.05f));
             MainMenuScript.MessageShowBonusItemCountV = RandomItemBonusCurrentCount;
             MainMenuScript.MessageShowBonusItemCountText.text = RandomItemBonusCurrentCount.ToString();

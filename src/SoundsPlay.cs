@@ -137,8 +137,10 @@ public class SoundsPlay : MonoBehaviour {
     }
     public void PlayResumedMusic(float time = 1)
     {
-        // Reuses _tempTime from the last PlaySelectedMusic call, so the resumed clip starts at
-        // whatever position that call chose.
+        // The easy track that played in the menu keeps its position, and the game track resumes
+        // at its own saved one.
+        _timeOfMusic2 = musicSource.time;
+        _tempTime = currentInGame == musicGameHard ? _timeOfMusic4 : _timeOfMusic3;
         changeClip = currentInGame;
         fadeTimeHalf = time / 2f;
         

@@ -1346,8 +1346,8 @@ public class UserDataManager : MonoBehaviour
                 ",\"GamesTraining\":" + userData.GamesTraining +
                 ",\"TimeSurvival\":" + userData.TimeSurvival +
                 ",\"TimeTraining\":" + userData.TimeTraining +
-                ",\"AdsVideo\":" + userData.AdsVideo +
-                ",\"AdsImage\":" + userData.AdsImage +
+                ",\"AdsVideo\":" + userData.AdsVideo.ToString().ToLower() +
+                ",\"AdsImage\":" + userData.AdsImage.ToString().ToLower() +
                 ",\"AdsVideoShowed\":" + userData.AdsVideoShowed +
                 ",\"AdsImageShowed\":" + userData.AdsImageShowed +
                 ",\"AdsImageClicked\":" + userData.AdsImageClicked +

@@ -103,7 +103,7 @@ public abstract class GameTest : IDisposable
             File.WriteAllText(Path.Combine(_root, "device", "device_id.txt"), deviceId);
         }
         var fields = new List<string> { "\"DeviceId\":\"" + deviceId + "\"", "\"PlayerName\":\"" + name + "\"",
-            "\"AdsVideo\":" + Value(values, "AdsVideo", "False"), "\"AdsImage\":" + Value(values, "AdsImage", "False") };
+            "\"AdsVideo\":" + Value(values, "AdsVideo", "false"), "\"AdsImage\":" + Value(values, "AdsImage", "false") };
         fields.AddRange(UserKeys.Select(k => "\"" + k + "\":" + Value(values, k, "0")));
         StoreDocument("UserData", "{" + string.Join(",", fields) + "}", DateTime.UtcNow);
     }

@@ -105,6 +105,24 @@ public class OnlineTests : GameTest
     }
 
     [Fact]
+    public void AnAdBonusOfAnItemIsSometimesMoneyInstead()
+    {
+        StoreUser("this", "Me");
+        StoreTodaysBonus();
+        Start();
+        // Money under 500 comes only from an item entry turned into money (the cheese entry's money is
+        // 500 or more); each try is an ad bonus of a player who has taken none before.
+        bool money = false;
+        for (int i = 0; i < 300 && !money; i++)
+        {
+            User.RandomBonusItem = 0;
+            Slots.GetRandomItemBonus(false, false);
+            money = Slots.RandomItemBonusCurrentId == -1 && Slots.RandomItemBonusCurrentCount < 500;
+        }
+        Assert.True(money);
+    }
+
+    [Fact]
     public void DailyBonusIsGivenOnceADayAndDoubledByTheVideo()
     {
         StoreUser("this", "Me");

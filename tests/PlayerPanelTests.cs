@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,7 @@ public class PlayerPanelTests : GameTest
         Assert.False(Menu.IsOpenedUserPanel);
         Assert.Contains("\"StashSlotId3\":24,", Stored("UserData"));
         Assert.Contains("\"Money\":825,", Stored("UserData"));
+        Assert.Equal(JsonValueKind.False, JsonDocument.Parse(Stored("UserData")).RootElement.GetProperty("AdsVideo").ValueKind);
     }
 
     [Fact]

@@ -57,8 +57,8 @@ public class SettingsTests : GameTest
             Console.SetOut(console);
         }
         string call = output.ToString();
-        Assert.StartsWith("AndroidJavaClass " + Application.bundleIdentifier + ".shareImage(Title, Message, ", call);
-        byte[] png = Convert.FromBase64String(call.Trim().Split(", ")[2].TrimEnd(')'));
+        Assert.StartsWith("AndroidJavaClass " + Application.bundleIdentifier + ".shareImage([Title, Message, ", call);
+        byte[] png = Convert.FromBase64String(call.Trim().Split(", ")[2].TrimEnd(')').TrimEnd(']'));
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, png[..4]);
     }
 

@@ -1,6 +1,6 @@
 // Small working replacement of the SimpleJSON library: parses a JSON text into nodes. A value is
-// read as its text whatever it is (the game writes numbers and C# booleans unquoted and parses
-// them itself); strings have their escapes undone.
+// read as its text whatever it is (the game writes numbers and booleans unquoted and parses them
+// itself); strings have their escapes undone.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -164,6 +164,12 @@ namespace UnityEngine
             isPlaying = false;
             isPaused = false;
         }
+
+        public void Pause()
+        {
+            isPlaying = false;
+            isPaused = true;
+        }
     }
 
     public class AudioSource : Behaviour
@@ -267,7 +273,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Not Android: writes the class, the method and the arguments it was given to standard output.</summary>
+    /// <summary>Not Android: writes the class, the method and the arguments it was given to standard output, an array argument in brackets.</summary>
     public class AndroidJavaClass : IDisposable
     {
         private readonly string _className;
@@ -279,7 +285,7 @@ namespace UnityEngine
 
         public void CallStatic(string methodName, params object[] args)
         {
-            Console.WriteLine("AndroidJavaClass " + _className + "." + methodName + "(" + string.Join(", ", args) + ")");
+            Console.WriteLine("AndroidJavaClass " + _className + "." + methodName + "(" + string.Join(", ", args.Select(a => a is Array items ? "[" + string.Join(", ", items.Cast<object>()) + "]" : a)) + ")");
         }
 
         public void Dispose()
