@@ -600,9 +600,8 @@ public class PlayerManager : MonoBehaviour
         InvokeRepeating("UpdatePlayer", 0, 0.05f);
         InvokeRepeating("UpdateBonus", 0, 0.5f);
         InvokeRepeating("DoSlowDegen", 0, 0.03f);
-        // The size is fixed at 14 slots. Indices 0 to 13 are used by AddPlayerEffect, and index 13
-        // is reached through MP_PLUS. A slot with no matching entry in GaObPlayerEffects stays
-        // null.
+        // The size is fixed at 14 slots. Indices 0 to 13 are used by AddPlayerEffect. A slot with
+        // no matching entry in GaObPlayerEffects stays null.
         _playerEffectsScripts = new PlayerEffect[14];
         for (int i = 0; i < GaObPlayerEffects.Length; i++)
         {
@@ -634,23 +633,22 @@ public class PlayerManager : MonoBehaviour
                         *
                         (1 + Streak*0.01f))+ SlotManagerScript.GetBonusScoreFromFFInInv();
         var randMoney = UnityEngine.Random.Range(5, 10);
-        var moneyd = (int)(randMoney + 0.1f*DifficultyLevel);
+        var money = (int)(randMoney + 0.1f*DifficultyLevel);
         CurrentScore += isPlayerEffectDD ? scored * 2 : scored;
         if (SlotManagerScript.UserDataManagerScript.Skill1 > 0)
         {
-            CurrentMoney += moneyd + BonusGoldForSkill1;
-            // MP_PLUS equals 13 and is used here as the index of the currency effect slot, the
-            // same slot AddPlayerEffect(778) starts.
-            _playerEffectsScripts[MP_PLUS].DoAddBonusCoin(); // Для монеток
+            CurrentMoney += money + BonusGoldForSkill1;
+            // Index 13 is the currency effect slot, the same slot AddPlayerEffect(778) starts.
+            _playerEffectsScripts[13].DoAddBonusCoin(); // Для монеток
             SlotManagerScript.DoFlyScore(isPlayerEffectDD ? scored + " x2" : scored.ToString(),
-                moneyd + " +" + BonusGoldForSkill1,
+                money + " +" + BonusGoldForSkill1,
                 isPlayerEffectDD ? _colorFlyScoreDD : Color.white);
         }
         else
         {
-            CurrentMoney += moneyd;
+            CurrentMoney += money;
             SlotManagerScript.DoFlyScore(isPlayerEffectDD ? scored + " x2" : scored.ToString(),
-                moneyd.ToString(),
+                money.ToString(),
                 isPlayerEffectDD ? _colorFlyScoreDD : Color.white);
         }
     }
@@ -1151,11 +1149,11 @@ public class PlayerManager : MonoBehaviour
     {
         // -1 means the item is instant and starts no timed effect. Otherwise this is the index
         // into _playerEffectsScripts.
-        int libC0 = -1;
+        int effectIndex = -1;
         switch (idEffect)
         {
             case 25:// smoke
-                libC0 = 0;
+                effectIndex = 0;
                 SlotManagerScript.MovePsDustToTransform(position);
                 SlotManagerScript.PsDust.gameObject.SetActive(true);
                 SlotManagerScript.PsDust.Play();
@@ -1163,26 +1161,26 @@ public class PlayerManager : MonoBehaviour
                 SlotManagerScript.SetPsDustsOnSlotRecipe();
                 break;
             case 27:// mini smoke
-                libC0 = 1;
+                effectIndex = 1;
                 SlotManagerScript.MovePsSmokeToTransform(position);
                 SlotManagerScript.PsSmoke.gameObject.SetActive(true);
                 SlotManagerScript.PsSmoke.playbackSpeed = 1f;
                 SlotManagerScript.PsSmoke.Play();
                 break;
             case 24:// cli
-                libC0 = 2;
+                effectIndex = 2;
                 if (ItemEffectClarityPs.isPlaying) ItemEffectClarityPs.Stop();
                 ItemEffectClarityPs.Play();
                 break;
             case 26:// tango
                 if (ItemEffectTangoPs.isPlaying) ItemEffectTangoPs.Stop();
                 ItemEffectTangoPs.Play();
-                libC0 = 3;
+                effectIndex = 3;
                 break;
             case 28:// salve
                 if (ItemEffectSalvePs.isPlaying) ItemEffectSalvePs.Stop();
                 ItemEffectSalvePs.Play();
-                libC0 = 4;
+                effectIndex = 4;
                 break;
             case 30:// mango
                 MomentaryAddHPorMP(mp: 120);
@@ -1193,33 +1191,33 @@ public class PlayerManager : MonoBehaviour
                 ItemEffectBottleHpPs.Play();
                 if (ItemEffectBottleMpPs.isPlaying) ItemEffectBottleMpPs.Stop();
                 ItemEffectBottleMpPs.Play();
-                libC0 = 5;
+                effectIndex = 5;
                 break;
             case 149:// inviz
-                libC0 = 6;
+                effectIndex = 6;
                 if (!SlotManagerScript.ImageInvizAnimator.GetBool("isShow")) SlotManagerScript.ImageInvizAnimator.SetBool("isShow", true);
                 break;
             case 147:// haste
-                libC0 = 7;
+                effectIndex = 7;
                 if (!SlotManagerScript.FseHasteAnimator.GetBool("isShow")) SlotManagerScript.FseHasteAnimator.SetBool("isShow", true);
                 break;
             case 151:// DD
-                libC0 = 8;
+                effectIndex = 8;
                 if (!SlotManagerScript.fseDDAnimator.GetBool("isShow")) SlotManagerScript.fseDDAnimator.SetBool("isShow", true);
                 break;
             case 152:// aegis
-                libC0 = 9;
+                effectIndex = 9;
                 break;
             case 145:// bounty
                 // Integer division counts only whole minutes. Example: GameTime 150 gives a score
                 // of 50 + 5 * 2 * 150 = 1550.
-                var temp =  50 + 5 * (GameTime / 60) * 150;
+                var bountyScore =  50 + 5 * (GameTime / 60) * 150;
                 // The gold per minute is multiplied by Skill1 + 2 once Skill1 is at least 1.
                 // Example: Skill1 3 and 2 minutes give 50 + 2 * 2 * 5 = 70.
-                var tempV = 50 + 2 * (GameTime / 60) * (SlotManagerScript.UserDataManagerScript.Skill1 < 1 ? 1 : SlotManagerScript.UserDataManagerScript.Skill1 + 2);
-                CurrentScore += temp;
-                CurrentMoney += tempV;
-                SlotManagerScript.DoFlyScoreBounty(position, tempV.ToString());
+                var bountyMoney = 50 + 2 * (GameTime / 60) * (SlotManagerScript.UserDataManagerScript.Skill1 < 1 ? 1 : SlotManagerScript.UserDataManagerScript.Skill1 + 2);
+                CurrentScore += bountyScore;
+                CurrentMoney += bountyMoney;
+                SlotManagerScript.DoFlyScoreBounty(position, bountyMoney.ToString());
                 break;
             case 153://spark
                 MomentaryAddHPorMP(75, 0);
@@ -1232,7 +1230,7 @@ public class PlayerManager : MonoBehaviour
                 break;
             case 69:// b hp
                 MomentaryAddHPorMP(hp: 250);
-                libC0 = 10;
+                effectIndex = 10;
                 ItemEffectGlowHpAnimator.Play("ItemGlowShow");
                 break;
             case 70:// b mp
@@ -1241,7 +1239,7 @@ public class PlayerManager : MonoBehaviour
                 break;
             case 71:// b full
                 MomentaryAddHPorMP(hp: 250, mp: 160);
-                libC0 = 11;
+                effectIndex = 11;
                 ItemEffectGlowHpAnimator.Play("ItemGlowShow");
                 ItemEffectGlowMpAnimator.Play("ItemGlowShow");
                 break;
@@ -1250,15 +1248,14 @@ public class PlayerManager : MonoBehaviour
                 ItemEffectGlowHpAlcAnimator.Play("ItemGlowAlcShow"); 
                 ItemEffectGlowMpAlcAnimator.Play("ItemGlowAlcShow"); 
                 
-                libC0 = 12;
+                effectIndex = 12;
                 break;
             case 778:
-                // MP_PLUS (13) is used as the index of the currency effect slot, the same one
-                // DoAddToScore uses.
-                libC0 = MP_PLUS;
+                // The currency effect slot, the same one DoAddToScore uses.
+                effectIndex = 13;
                 break;
         }
-        if (libC0 != -1) _playerEffectsScripts[libC0].StartPlayerEffect();
+        if (effectIndex != -1) _playerEffectsScripts[effectIndex].StartPlayerEffect();
 
     }
 
