@@ -1008,8 +1008,7 @@ public partial class MainMenu : MonoBehaviour
 
     public void InvokeSetTimeoutForUpdateTop50()
     {
-        // Called 300 s after a fetch to let the top 50 be requested again, as TIMEOUT_UPDATE_TOP
-        // states.
+        // Called TIMEOUT_UPDATE_TOP seconds after a fetch to let the top 50 be requested again.
         _isTimeoutForUpdateTop50 = false;
     }
 
@@ -1987,17 +1986,17 @@ public partial class MainMenu : MonoBehaviour
     public void UpdateBuyButtons()
     {
         // Проверяем/обновляем фул кнопки, проверяем уже собраны ли фулл предметы и достаток денег
-        for (int b1 = 0; b1 < 6; b1++)
+        for (int i = 0; i < 6; i++)
         {
-            var bb = BuyButtonScripts[b1];
+            var buyButton = BuyButtonScripts[i];
             if (SlotManagerScript.UserDataManagerScript.Money <
-                SlotManagerScript.ItemDataScript.GetCostItemsInShop(bb.ItemBuyId))
+                SlotManagerScript.ItemDataScript.GetCostItemsInShop(buyButton.ItemBuyId))
             {
-                SetBuyButtonErrorMoney(bb);
+                SetBuyButtonErrorMoney(buyButton);
             }
             else
             {
-                SetBuyButtonDefault(bb);
+                SetBuyButtonDefault(buyButton);
             }
         }
 
@@ -2097,17 +2096,17 @@ public partial class MainMenu : MonoBehaviour
             // An owned stick, the wand's one part, is taken off the wand's price, as the purchase
             // takes it off.
             int cost = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[12].ItemBuyId);
-            int costVavle = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[11].ItemBuyId);
+            int costStick = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[11].ItemBuyId);
             if (CheckExistItem(BuyButtonScripts[11].ItemBuyId))
             {
                 SetBuyButtonAlreadyExist(BuyButtonScripts[11]);
 
-                cost -= costVavle;
+                cost -= costStick;
             }
             else
             {
-                BuyButtonScripts[11].CostText.text = costVavle.ToString();
-                if (SlotManagerScript.UserDataManagerScript.Money < costVavle)
+                BuyButtonScripts[11].CostText.text = costStick.ToString();
+                if (SlotManagerScript.UserDataManagerScript.Money < costStick)
                 {
                     SetBuyButtonErrorMoney(BuyButtonScripts[11]);
                 }
@@ -2129,15 +2128,15 @@ public partial class MainMenu : MonoBehaviour
         }
 
         // 10 - BOTTLE - 143, a single item of its own
-        int costPipe = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[10].ItemBuyId);
+        int costBottle = SlotManagerScript.ItemDataScript.GetCostItemsInShop(BuyButtonScripts[10].ItemBuyId);
         if (CheckExistItem(BuyButtonScripts[10].ItemBuyId))
         {
             SetBuyButtonAlreadyExist(BuyButtonScripts[10]);
         }
         else
         {
-            BuyButtonScripts[10].CostText.text = costPipe.ToString();
-            if (SlotManagerScript.UserDataManagerScript.Money < costPipe)
+            BuyButtonScripts[10].CostText.text = costBottle.ToString();
+            if (SlotManagerScript.UserDataManagerScript.Money < costBottle)
             {
                 SetBuyButtonErrorMoney(BuyButtonScripts[10]);
             }
@@ -2591,7 +2590,7 @@ public partial class MainMenu : MonoBehaviour
             SlotManagerScript.App42Script.GetTop50UserDataHighscores();
             _isTimeoutForUpdateTop50 = true;
 
-            Invoke("InvokeSetTimeoutForUpdateTop50", 300);
+            Invoke("InvokeSetTimeoutForUpdateTop50", TIMEOUT_UPDATE_TOP);
         }
 
         switch (index)
@@ -2613,7 +2612,7 @@ public partial class MainMenu : MonoBehaviour
                         SlotManagerScript.App42Script.GetTop50UserDataHighscores();
                         CancelInvoke("InvokeSetTimeoutForUpdateTop50");
 
-                        Invoke("InvokeSetTimeoutForUpdateTop50", 300);
+                        Invoke("InvokeSetTimeoutForUpdateTop50", TIMEOUT_UPDATE_TOP);
                     }
                 }
                 break;
@@ -2632,7 +2631,7 @@ public partial class MainMenu : MonoBehaviour
                     {
                         SlotManagerScript.App42Script.GetTop50UserDataHighscores();
                         CancelInvoke("InvokeSetTimeoutForUpdateTop50");
-                        Invoke("InvokeSetTimeoutForUpdateTop50", 300);
+                        Invoke("InvokeSetTimeoutForUpdateTop50", TIMEOUT_UPDATE_TOP);
                     }
                 }
                 break;
@@ -2651,7 +2650,7 @@ public partial class MainMenu : MonoBehaviour
                     {
                         SlotManagerScript.App42Script.GetTop50UserDataHighscores();
                         CancelInvoke("InvokeSetTimeoutForUpdateTop50");
-                        Invoke("InvokeSetTimeoutForUpdateTop50", 300);
+                        Invoke("InvokeSetTimeoutForUpdateTop50", TIMEOUT_UPDATE_TOP);
                     }
                 }
                 break;
@@ -2674,7 +2673,7 @@ public partial class MainMenu : MonoBehaviour
         ScrollbarHighscore.value = 1;
 
         IList<ScoreRow> scoreList = new List<ScoreRow>();
-        ScoreRow myObj = null;
+        ScoreRow myRow = null;
 
         // Index 0 is treated as the scores tab.
         if (index == 0)
@@ -2690,7 +2689,7 @@ public partial class MainMenu : MonoBehaviour
                 // under the list.
                 if (MyScorePlace > 50 && SlotManagerScript.UserDataManagerScript.ScoreTotal > 0)
                 {
-                    myObj = new ScoreRow()
+                    myRow = new ScoreRow()
                     {
                         DeviceId = SlotManagerScript.UserDataManagerScript.DeviceId,
                         PlayerName = SlotManagerScript.App42Script.GetNameStringForHighscore(
@@ -2704,7 +2703,7 @@ public partial class MainMenu : MonoBehaviour
                 scoreList = ListTopNetworth;
                 if (MyNetworthPlace > 50 && SlotManagerScript.UserDataManagerScript.Networth > 0)
                 {
-                    myObj = new ScoreRow()
+                    myRow = new ScoreRow()
                     {
                         DeviceId = SlotManagerScript.UserDataManagerScript.DeviceId,
                         PlayerName = SlotManagerScript.App42Script.GetNameStringForHighscore(
@@ -2718,7 +2717,7 @@ public partial class MainMenu : MonoBehaviour
                 scoreList = ListTopCheeses;
                 if (MyCheesesPlace > 50 && SlotManagerScript.UserDataManagerScript.GetCheeses > 0)
                 {
-                    myObj = new ScoreRow()
+                    myRow = new ScoreRow()
                     {
                         DeviceId = SlotManagerScript.UserDataManagerScript.DeviceId,
                         PlayerName = SlotManagerScript.App42Script.GetNameStringForHighscore(
@@ -2767,11 +2766,11 @@ public partial class MainMenu : MonoBehaviour
             }
         }
 
-        if (myObj != null)
+        if (myRow != null)
         {
-            HighscorePlaces.text += Environment.NewLine + COLOR_BLUE + myObj.Place + ")" + COLOR_END;
-            HighscoreNames.text += Environment.NewLine + COLOR_BLUE + myObj.PlayerName + COLOR_END;
-            HighscoreScores.text += Environment.NewLine + COLOR_BLUE + myObj.Score + COLOR_END;
+            HighscorePlaces.text += Environment.NewLine + COLOR_BLUE + myRow.Place + ")" + COLOR_END;
+            HighscoreNames.text += Environment.NewLine + COLOR_BLUE + myRow.PlayerName + COLOR_END;
+            HighscoreScores.text += Environment.NewLine + COLOR_BLUE + myRow.Score + COLOR_END;
 
             // The extra row is at the very bottom, so the scroll target is 0.
             _scrollbarHighscorePosition = 0f;
@@ -2782,7 +2781,7 @@ public partial class MainMenu : MonoBehaviour
         // 92.4.
         ContentHighscoreRectTransform.sizeDelta =
             new Vector2(24.42f,
-                1.812f * (scoreList.Count + (myObj != null ? 1 : 0)));
+                1.812f * (scoreList.Count + (myRow != null ? 1 : 0)));
     }
 
     private void InvokeHighscoreMoveToMyPlace()
@@ -3336,9 +3335,9 @@ public partial class MainMenu : MonoBehaviour
 
                 foreach (MessageChat msg in messagesList)
                 {
-                    var msgAs = removeList.FirstOrDefault(x => x.MsgId == msg.MsgId && x.IsReady);
-                    if (msgAs != null)
-                        removeList.Remove(msgAs);
+                    var readyMsg = removeList.FirstOrDefault(x => x.MsgId == msg.MsgId && x.IsReady);
+                    if (readyMsg != null)
+                        removeList.Remove(readyMsg);
                 }
 
                 foreach (MessageChat foundMsg in removeList)
@@ -3388,7 +3387,7 @@ public partial class MainMenu : MonoBehaviour
 
     private void UpdateChat()
     {
-        string allMesssage = string.Empty;
+        string allMessages = string.Empty;
         for (int i = 0; i < CurrentMessagesList.Count; i++)
         {
             var msg = CurrentMessagesList[i];
@@ -3407,10 +3406,10 @@ public partial class MainMenu : MonoBehaviour
                         ? COLOR_BLUE + msg.PlayerName + COLOR_END : msg.PlayerName, msg.MsgText);
             }
 
-            allMesssage += addLine;
+            allMessages += addLine;
         }
 
-        ChatLinesText.text = allMesssage;
+        ChatLinesText.text = allMessages;
     }
 
     public void SendMessageToChat()
