@@ -132,10 +132,10 @@ public class ItemData : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        ColorBlue = new Color(0.1f, (float) 0.53, (float) 0.97);
-        ColorGreen = new Color((float) 0.17, (float) 0.67, 0f);
-        ColorPurple = new Color((float) 0.72, (float) 0.07, (float) 0.97);
-        ColorOrange = new Color((float) 0.88, (float) 0.6, (float) 0.08);
+        ColorBlue = new Color(0.1f, 0.53f, 0.97f);
+        ColorGreen = new Color(0.17f, 0.67f, 0f);
+        ColorPurple = new Color(0.72f, 0.07f, 0.97f);
+        ColorOrange = new Color(0.88f, 0.6f, 0.08f);
         // The SlotManager found on "ManagerScripts" replaces whatever was assigned to this field
         // in the Inspector.
         SlotManagerScript = GameObject.Find("ManagerScripts").GetComponent<SlotManager>();

@@ -38,7 +38,7 @@ public class PartSlot_base : MonoBehaviour
 	{
 		t = 0f;
 		_slot = null;
-		_thisTransform = base.transform;
+		_thisTransform = transform;
 		SlotManagerScript = GameObject.Find("ManagerScripts").GetComponent<SlotManager>();
 	}
 
@@ -79,7 +79,7 @@ public class PartSlot_base : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)SlotInPart && !IsFreeze)
+		if (SlotInPart && !IsFreeze)
 		{
 			if (SlotInPart != null)
 			{
@@ -117,7 +117,7 @@ public class PartSlot_base : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)SlotInPart && !IsFreeze)
+		if (SlotInPart && !IsFreeze)
 		{
 			_slot = SlotInPart.GetComponent<Slot>();
 			if (_slot != null)

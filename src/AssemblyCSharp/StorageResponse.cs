@@ -174,7 +174,7 @@ namespace AssemblyCSharp
         {
             if (_resultAddOrUpdate != null)
             {
-                return (bool)_resultAddOrUpdate;
+                return _resultAddOrUpdate;
             }
             return null;
         }
