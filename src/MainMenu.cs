@@ -3431,9 +3431,9 @@ public partial class MainMenu : MonoBehaviour
             return;
         }
 
-        const string check = @"\";
+        const string backslash = @"\";
         // A text containing a backslash is erased rather than sent.
-        if (MessageInputField.text.Any(x => x == check.First()))
+        if (MessageInputField.text.Any(x => x == backslash.First()))
         {
             MessageInputField.text = string.Empty;
             MessageInputField.ActivateInputField();

@@ -59,8 +59,8 @@ public class PartSlot_base : MonoBehaviour
 				// Elapsed time is divided by the squared distance left and by MOVEMENT_TIME /
 				// PlayerSpeed, so the step grows as the piece nears the end. With t = 0.6, squared
 				// distance 4 and PlayerSpeed 1, the step is 0.6 / 4 / 30 = 0.005.
-				float t2 = t / (EndPositionForMove - _thisTransform.position).sqrMagnitude / (MOVEMENT_TIME / SlotManagerScript.PlayerManagerScript.PlayerSpeed);
-				_thisTransform.position = Vector2.Lerp(_thisTransform.position, EndPositionForMove, t2);
+				float step = t / (EndPositionForMove - _thisTransform.position).sqrMagnitude / (MOVEMENT_TIME / SlotManagerScript.PlayerManagerScript.PlayerSpeed);
+				_thisTransform.position = Vector2.Lerp(_thisTransform.position, EndPositionForMove, step);
 			}
 			// 1e-05 squared is about 0.003 units. Resetting t lets the next inverse move start
 			// from zero.

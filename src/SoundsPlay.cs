@@ -78,10 +78,10 @@ public class SoundsPlay : MonoBehaviour {
 
     public MusicStatus CurrentMusicStatusInGame;
 
-    float _timeOfMusic1;
-    float _timeOfMusic2;
-    float _timeOfMusic3;
-    float _timeOfMusic4;
+    float _timeOfMusicMenu;
+    float _timeOfMusicEasy;
+    float _timeOfMusicMiddle;
+    float _timeOfMusicHard;
     float _tempTime;
 
     /// <summary>
@@ -94,39 +94,39 @@ public class SoundsPlay : MonoBehaviour {
         switch (CurrentMusicStatusInGame)
         {
             case MusicStatus.Menu:
-                _timeOfMusic1 = musicSource.time;
+                _timeOfMusicMenu = musicSource.time;
                 break;
             case MusicStatus.GameEasy:
-                _timeOfMusic2 = musicSource.time;
+                _timeOfMusicEasy = musicSource.time;
                 break;
             case MusicStatus.GameMiddle:
-                _timeOfMusic3 = musicSource.time;
+                _timeOfMusicMiddle = musicSource.time;
                 break;
             case MusicStatus.GameHard:
-                _timeOfMusic4 = musicSource.time;
+                _timeOfMusicHard = musicSource.time;
                 break;
         }
         switch (musicStatus)
         {
             case MusicStatus.Menu:
                 changeClip = musicMenu;
-                _tempTime = _timeOfMusic1;
+                _tempTime = _timeOfMusicMenu;
                 break;
             case MusicStatus.GameEasy:
                 changeClip = musicGameEasy;
-                _tempTime = _timeOfMusic2;
+                _tempTime = _timeOfMusicEasy;
                 break;
             case MusicStatus.GameMiddle:
                 changeClip = musicGameMiddle;
                 // Only the middle and hard tracks are remembered as the one PlayResumedMusic
                 // returns to.
                 currentInGame = musicGameMiddle;
-                _tempTime = _timeOfMusic3;
+                _tempTime = _timeOfMusicMiddle;
                 break;
             case MusicStatus.GameHard:
                 changeClip = musicGameHard;
                 currentInGame = musicGameHard;
-                _tempTime = _timeOfMusic4;
+                _tempTime = _timeOfMusicHard;
                 break;
         }
          
@@ -139,8 +139,8 @@ public class SoundsPlay : MonoBehaviour {
     {
         // The easy track that played in the menu keeps its position, and the game track resumes
         // at its own saved one.
-        _timeOfMusic2 = musicSource.time;
-        _tempTime = currentInGame == musicGameHard ? _timeOfMusic4 : _timeOfMusic3;
+        _timeOfMusicEasy = musicSource.time;
+        _tempTime = currentInGame == musicGameHard ? _timeOfMusicHard : _timeOfMusicMiddle;
         changeClip = currentInGame;
         fadeTimeHalf = time / 2f;
         

@@ -1245,7 +1245,7 @@ public class UserDataManager : MonoBehaviour
 
     public bool CheckEnableLearnSkill(int skillNumber)
     {
-        bool isTrue = false;
+        bool isEnable = false;
 
         switch (skillNumber)
         {
@@ -1253,24 +1253,24 @@ public class UserDataManager : MonoBehaviour
                 // The next rank of skills 1 to 3 needs level 2 * rank + 1. The first rank needs
                 // level 1, the fourth needs level 7.
                 if ((Skill1*2 + 1) <= CurrentLvl) // 1, 3, 5, 7,  9,
-                    isTrue = true;
+                    isEnable = true;
                 break;
             case 2:
                 if ((Skill2*2 + 1) <= CurrentLvl) // 1, 3, 5, 7,  9,
-                    isTrue = true;
+                    isEnable = true;
                 break;
             case 3:
                 if ((Skill3*2 + 1) <= CurrentLvl) // 1, 3, 5, 7,  9,
-                    isTrue = true;
+                    isEnable = true;
                 break;
             case 4:
                 // The next rank of skill 4 needs level 5 * (rank + 1) + 1, which is levels 6, 11
                 // and 16 for ranks 1 to 3.
                 if (((Skill4 + 1)*5 + 1) <= CurrentLvl) // 6, 11, 16
-                    isTrue = true;
+                    isEnable = true;
                 break;
         }
-        return isTrue;
+        return isEnable;
     }
 
     public int GetLearnSkillCount()
