@@ -872,8 +872,7 @@ public class SlotManager : MonoBehaviour
 
             //New variables
             int posIndex = 0;
-            List<int> ids = new List<int>();
-            ids = CraftRecipeMainItem.ItemParts.Select(x => x.Id).ToList();
+            List<int> ids = CraftRecipeMainItem.ItemParts.Select(x => x.Id).ToList();
 
             //Find on Slots
             for (int i = 0; i < _scriptSlots.Length; i++)
@@ -1235,8 +1234,7 @@ public class SlotManager : MonoBehaviour
     public bool CheckCraftPartsCorrectIsGood()
     {
         bool isCorrect = true;
-        List<int> ids = new List<int>();
-        ids = CraftRecipeMainItem.ItemParts.Select(x => x.Id).ToList();
+        List<int> ids = CraftRecipeMainItem.ItemParts.Select(x => x.Id).ToList();
 
         //For Pt recipe...................................
         if (CraftRecipeMainItem.IsPt)
@@ -2204,8 +2202,7 @@ public class SlotManager : MonoBehaviour
     /// </summary>
     private void CheckPartsIsCorrectAndMoveWrongToBase()
     {
-        List<int> ids = new List<int>();
-        ids = CraftRecipeMainItem.ItemParts.Select(x => x.Id).ToList();
+        List<int> ids = CraftRecipeMainItem.ItemParts.Select(x => x.Id).ToList();
 
         //For Pt recipe...................................
         if (CraftRecipeMainItem.IsPt)
